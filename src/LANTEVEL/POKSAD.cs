@@ -1,0 +1,192 @@
+using BepInEx;
+using FhpSLib.PoolingLib;
+using HarmonyLib;
+using Landfall.Modding;
+using Landfall.TABS;
+using Landfall.TABS.AI;
+using Landfall.TABS.AI.Components;
+using Landfall.TABS.GameState;
+using Landfall.TABS.UnitEditor;
+using Sandbox;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace LANTEVEL
+{
+    public class POKSAD : MonoBehaviour
+    {
+        /// <summary>
+        /// The handler is attached in the constructor and never detached, so every instance created
+        /// keeps receiving sceneLoaded for the rest of the session.
+        /// </summary>
+        public POKSAD() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += new UnityAction<UnityEngine.SceneManagement.Scene, LoadSceneMode>(this.SceneLoaded);
+        public void SceneLoaded(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
+        {
+            // Only the gamepad unit creator scene gets the custom bases and the hidden props; any
+            // other scene name skips this block.
+            if (scene.name == "UnitCreator_GamepadUI")
+            {
+                foreach (GameObject asset in MFDGFDS.GetAssetBundle("base").LoadAllAssets<GameObject>())
+                {
+                    // Bundle assets without a PropItem are left alone; matching ones are flagged
+                    // so the editor never lists them.
+                    if (asset.GetComponent<PropItem>())
+                    {
+                        FhpSLib.OtherLibrary.SetField<PropItem>(asset.GetComponent<PropItem>(), "m_showInEditor", false);
+                    }
+                }
+                // The coroutine is started before the bases are added, but its body waits for the
+                // weapon cells, so it cannot run ahead of the editor UI.
+                base.StartCoroutine(Set());
+                List<GameObject> soregesi6 = Enumerable.ToList<GameObject>((IEnumerable<GameObject>)scene.GetRootGameObjects());
+                Predicate<GameObject> predicate = x => (bool)x.GetComponent<UnitEditorManager>();
+
+                // Find returns null when no root object holds a UnitEditorManager, and
+                // GetComponent on that would throw, so this block assumes the manager is a root
+                // object of this scene.
+                UnitEditorManager component1 = soregesi6.Find(predicate).GetComponent<UnitEditorManager>();
+                List<UnitEditorManager.UnitBaseWrapper> list2 = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>((IEnumerable<UnitEditorManager.UnitBaseWrapper>)component1.UnitBases);
+                foreach (Unit unit in MFDGFDS.SAMLZ.bases)
+                {
+                    // Each custom base is cloned from the CustomWobbler blueprint and named after
+                    // its entity, so two bases with the same entity name produce the same unit
+                    // name.
+                    UnitBlueprint unit24 = SLMATool.CreateUnit("MoreContent Custom:" + unit.Entity.Name, (UnitBlueprint)SLMALoader.SDic["blueprints"]["CustomWobbler"], null, null);
+                    unit24.UnitBase = unit.gameObject;
+                    list2.Add(new UnitEditorManager.UnitBaseWrapper() { BaseDisplayName = unit.Entity.Name, BaseIcon = unit.Entity.SpriteIcon, UnitBaseBlueprint = unit24, UnitBaseRestriction = CharacterItem.UnitBaseRestrictions.None });
+                }
+                // The array is rebuilt rather than appended in place, so the existing bases keep
+                // their order and the custom ones follow them.
+                component1.UnitBases = list2.ToArray();
+            }
+            // This check is separate from the unit creator check, so a scene can match both and
+            // receive both sets of changes.
+            if (MFDGFDS.APOOW.scences.Contains(scene.name))
+            {
+                GameObject game = new GameObject("Core");
+                foreach (GameObject gameObject in MFDGFDS.APOOW.secrets[scene.name])
+                {
+                    GameObject obj = UnityEngine.Object.Instantiate(gameObject, game.transform);
+                    // Objects whose name contains Unlock3 borrow the materials of the pirate bomb
+                    // cannon; if that path is missing from the map, Find returns null and the next
+                    // line throws.
+                    if (obj.name.Contains("Unlock3"))
+                    {
+                        UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("Map/Secrets/Bombcannon/CP_Pirate_Bomb (2)");
+                        obj.GetComponentInChildren<MeshRenderer>().materials = gameObject2.GetComponentInChildren<MeshRenderer>().materials;
+                    }
+                }
+            }
+        }
+
+
+        public IEnumerator Set()
+        {
+            // The cells are created after the scene loads, so this waits until more than one cell
+            // exists before searching for them.
+            yield return new WaitUntil(() => UnityEngine.Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>().Length > 1);
+            // Without any secret unlocks there is nothing to lock, so no cells get the locking
+            // component.
+            if (!(MFDGFDS.ASAAAMLX.unlocks.Count == 0))
+            {
+                foreach (UnitEditorWeaponCell ut in UnityEngine.Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>())
+                {
+                    ut.gameObject.AddComponent<CXVASD>();
+                }
+            }
+        }
+
+        public class CXVASD : MonoBehaviour
+        {
+            public static List<string> texts;
+            /// <summary>
+            /// This runs every frame, so a cell stays locked until the save reports the secret as
+            /// unlocked.
+            /// </summary>
+            public void Update()
+            {
+                GameObject game = gameObject;
+                if (texts.Contains(game.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
+                {
+                    if (!ServiceLocator.GetService<ISaveLoaderService>().HasUnlockedSecret(game.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
+                    {
+
+                        //hard code
+                        //first we should change the icon
+                        game.GetComponentInChildren<UnitEditorWeaponCell>().weaponTypeIcon.sprite = (Sprite)SLMALoader.SDic["sprites"]["Secret_Icon1"];
+                        //then we should tell our program it is a secret so the first time you could not just buy it;
+
+                        game.GetComponentInChildren<Button>().enabled = false;
+                        // The button, the jiggle animation and the cell itself are all disabled,
+                        // so a locked weapon can neither be clicked nor react to hover.
+                        game.GetComponentInChildren<ScaleJiggleAnimation>().enabled = false;
+                        game.GetComponentInChildren<UnitEditorWeaponCell>().enabled = false;
+                    }
+                }
+            }
+
+            public void Start()
+            {
+                // The static list is filled once by the first Start and then shared by every cell.
+                // Update reads texts, which is still null if Update runs before any Start.
+                if (texts == null)
+                {
+                    texts = new List<string>();
+                    foreach (SecretUnlock secretUnlock in MFDGFDS.ASAAAMLX.unlocks)
+                    {
+                        MFDGFDS.ALMJKZ.Debug.LogWarning((secretUnlock.gameObject).name);
+                        texts.Add((secretUnlock.gameObject).name);
+
+                    }
+                }
+
+
+            }
+
+        }
+
+    }
+    public class ASDFE : MonoBehaviour
+    {
+        public float mul;
+        //I know that there would be a better way than this as you just need to fix one number this will give an opportunity to let the ai handle the rest
+        public void Start()
+        {
+            // The count includes this component, so every copy on the unit writes the same value.
+            // For example, with three copies and mul 0.5 the multiplier becomes 2.5.
+            int obj = gameObject.GetComponentInParent<Unit>().GetComponentsInChildren<ASDFE>().Length;
+            gameObject.GetComponentInParent<Unit>().unitBlueprint.targetingPriorityMultiplier = 1 + (mul * obj);
+            //hard code 31.12.2023
+
+        }
+    }
+
+    public class LMXCSZ : MonoBehaviour
+    {
+        // Start is called before the first frame update
+        void Start()
+        {
+            var unit = gameObject.GetComponentInParent<Unit>();
+
+            // Only MoveCollisionWeapons under this object are scaled, not the whole unit, and each
+            // Start multiplies the damage again.
+            var meleeList = gameObject.GetComponentsInChildren<MoveCollisionWeapon>();
+            for (int i = 0; i < meleeList.Length; i++)
+            {
+                ((CollisionWeapon)(object)SLMA.s.GetField<MoveCollisionWeapon>(meleeList[i], "newWeapon")).damage *= gameObject.GetComponentInParent<Unit>().unitBlueprint.damageMultiplier;
+
+            }
+        }
+
+
+    }
+
+
+}
