@@ -1,5 +1,5 @@
 using BepInEx;
-using FhpSLib.OtherLibrary;
+using static FhpSLib.OtherLibrary;
 using HarmonyLib;
 using Landfall.AI;
 using Landfall.TABS;

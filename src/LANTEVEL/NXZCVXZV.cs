@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using BepInEx;
-using FhpSLib.OtherLibrary;
+using static FhpSLib.OtherLibrary;
 using HarmonyLib;
 using Landfall.TABS;
 using Landfall.TABS.AI;
@@ -18,7 +18,7 @@ using FhpSLib.PoolingLib;
 using Landfall.TABS.UnitEditor;
 using System.Security.Policy;
 
-using MFDGFDS;
+using static LANTEVEL.MFDGFDS;
 using Landfall.TABS.GameState;
 using DM;
 

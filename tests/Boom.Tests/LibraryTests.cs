@@ -1,0 +1,78 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using Landfall.TABS;
+using LANTEVEL;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 6, 24 and 25: the bundle pool, the condition helper and dev-mode logging.</summary>
+public class LibraryTests
+{
+    static AssetBundle Bundle(string name) => AssetBundle.LoadFromStream(new MemoryStream(Encoding.UTF8.GetBytes("AssetBundle " + name + "\nSprite Icon\n")));
+
+    [Fact]
+    public void BundlePoolKeepsBundlesByName()
+    {
+        AssetBundle first = Bundle("pool"), second = Bundle("pool");
+        MFDGFDS.AddAssetBundle(null, first);
+        MFDGFDS.AddAssetBundle("pool-null", null);
+        Assert.Null(MFDGFDS.GetAssetBundle("pool-null"));
+        Assert.Null(MFDGFDS.GetAssetBundle(null));
+        Assert.Null(MFDGFDS.GetAssetBundle("pool"));
+
+        MFDGFDS.AddAssetBundle("pool", first);
+        MFDGFDS.AddAssetBundle("pool", second);
+        Assert.Same(first, MFDGFDS.GetAssetBundle("pool"));
+        Assert.Same(second, MFDGFDS.GetAssetBundle("pool-"));
+        Assert.Equal("Icon", MFDGFDS.GetAssetBundle("pool-").LoadAsset<Sprite>("Icon").name);
+    }
+
+    [Fact]
+    public void ConditionHelperOverwritesEveryConditionOfTheTypeOrAppendsOne()
+    {
+        var interval = EventCondition.ConditionType.Interval;
+        var instance = new ConditionalEventInstance
+        {
+            conditions = new[]
+            {
+                new EventCondition { conditionType = interval, value = 1 },
+                new EventCondition { conditionType = EventCondition.ConditionType.Distance, value = 7 },
+                new EventCondition { conditionType = interval, value = 2 },
+            }
+        };
+        instance.XCLMNA(interval, EventCondition.ValueType.Meters, 5);
+        Assert.Equal(3, instance.conditions.Length);
+        Assert.All(instance.conditions.Where(c => c.conditionType == interval), c => Assert.Equal((EventCondition.ValueType.Meters, 5f), (c.valueType, c.value)));
+        Assert.Equal(7, instance.conditions[1].value);
+
+        var empty = new ConditionalEventInstance();
+        empty.XCLMNA(interval, EventCondition.ValueType.Seconds, 3);
+        empty.XCLMNA(interval, EventCondition.ValueType.Seconds, 4);
+        Assert.Equal(4, Assert.Single(empty.conditions).value);
+    }
+
+    [Fact]
+    public void DevLogWritesOnlyInDevMode()
+    {
+        try
+        {
+            MFDGFDS.Dev_mode = true;
+            MFDGFDS.ALMJKZ.Debug.Log("dev log");
+            MFDGFDS.ALMJKZ.Debug.LogWarning("dev warning");
+            MFDGFDS.ALMJKZ.Debug.LogError("dev error");
+            MFDGFDS.Dev_mode = false;
+            MFDGFDS.ALMJKZ.Debug.Log("quiet log");
+            MFDGFDS.ALMJKZ.Debug.LogWarning("quiet warning");
+            MFDGFDS.ALMJKZ.Debug.LogError("quiet error");
+        }
+        finally
+        {
+            MFDGFDS.Dev_mode = true;
+        }
+        Assert.Contains("dev log", EngineHost.Log);
+        Assert.Contains("[Warning] dev warning", EngineHost.Log);
+        Assert.Contains("[Error] dev error", EngineHost.Log);
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("quiet"));
+    }
+}
