@@ -28,6 +28,23 @@ SceneManager.LoadScene("Secret_Pirate");
 foreach (Transform secret in GameObject.Find("Core").GetComponentsInChildren<Transform>().Where(t => t.parent?.name == "Core"))
     Console.WriteLine("secret " + secret.name + " wears " + secret.GetComponent<MeshRenderer>().materials[0].name);
 
+Console.WriteLine("\n== Secret lock");
+LANTEVEL.MFDGFDS.ASAAAMLX.LoadAssets(AssetBundle.LoadFromStream(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+    "AssetBundle secrets\nGameObject Secret_Pirate#锁着的炮 | SecretUnlock\nGameObject Secret_Pirate#开着的炮 | SecretUnlock\n"))));
+Host.Save.unlockedKeys.Add("开着的炮");
+SceneManager.LoadScene("UnitCreator_GamepadUI");
+EngineHost.Step();
+UnitEditorWeaponCell[] cells = Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>();
+cells[0].Item.Entity.UnlockKey = "锁着的炮";
+cells[1].Item.Entity.UnlockKey = "开着的炮";
+EngineHost.Step();
+foreach (UnitEditorWeaponCell c in cells.Take(3))
+    Console.WriteLine($"{c.name} key '{c.Item.Entity.UnlockKey}': icon {c.weaponTypeIcon.sprite?.name}, button {c.GetComponent<UnityEngine.UI.Button>().enabled}, cell {c.enabled}");
+Host.Save.unlockedKeys.Add("锁着的炮");
+cells[0].enabled = cells[0].GetComponent<UnityEngine.UI.Button>().enabled = true;
+EngineHost.Step();
+Console.WriteLine($"after unlocking: {cells[0].name} button {cells[0].GetComponent<UnityEngine.UI.Button>().enabled}, cell {cells[0].enabled}");
+
 Console.WriteLine("\n== Battle");
 SceneManager.LoadScene("Battle");
 UnityEngine.Random.InitState(7);
@@ -53,3 +70,27 @@ for (int second = 1; second <= 12; second++)
     Console.WriteLine($"{second,2}s " + string.Join("  ", red.Concat(blue).Select(u => u ? $"{u.name} {u.data.health:0}" : "(gone)")));
 }
 Console.WriteLine("units on the field: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Unit>().Select(u => $"{u.name}/{u.Team}{(u.dead ? " dead" : "")}")));
+
+Console.WriteLine("\n== Armour, taunt, walk styles, clumsy kick, team colours");
+SceneManager.LoadScene("Battle");
+UnitBlueprint Roster(string n) => faction.Units.First(u => u.name == n);
+Unit bayou = Host.Spawn(Roster("吧友"), Team.Red, 0f, 10f), mecha = Host.Spawn(Roster("巨型机娘"), Team.Red, 2f, 10f), rabbit = Host.Spawn(Roster("杂鱼兔"), Team.Red, 4f, 10f);
+Unit cat = Host.Spawn(Roster("猫娘杂鱼"), Team.Blue, 0f, 14f), squire = Host.Spawn(Host.Blueprint("UNIT_MEDIEVAL_SQUIRE"), Team.Blue, 2f, 14f);
+EngineHost.Run(0.4f);
+foreach (Unit u in new[] { bayou, mecha, squire })
+{
+    float h = u.data.health;
+    u.GetComponent<HealthHandler>().TakeDamage(35f, cat);
+    Console.WriteLine($"{u.name}: {u.GetComponentsInChildren<BCCXAS>().Length} armour layers, a 35 hit takes {h - u.data.health:0}");
+}
+foreach (UnitBlueprint b in new[] { bayou, mecha, cat }.Select(u => u.unitBlueprint))
+    Console.WriteLine($"{b.name}: taunt {b.targetingPriorityMultiplier:0.##}, step {b.stepMultiplier} turn {b.turnSpeed} anim {b.animationMultiplier} balance {b.balanceMultiplier}/{b.balanceForceMultiplier}");
+LANTEVEL.LMXCSZ kick = rabbit.GetComponentInChildren<LANTEVEL.LMXCSZ>();
+float before = squire.data.health;
+Host.Hit(kick.GetComponentInChildren<MoveCollisionWeapon>().gameObject, squire, rabbit);
+Console.WriteLine($"{rabbit.name}'s clumsy kick (damage x{rabbit.unitBlueprint.damageMultiplier}) hits for {before - squire.data.health:0}, every {kick.GetComponent<ConditionalEvent>().events[0].conditions[0].value} s");
+Renderer cloth = cat.GetComponentsInChildren<TeamColor>().First(t => t.name == "布料").GetComponent<Renderer>();
+cloth.materials[0] = mecha.GetComponentsInChildren<TeamColor>().First(t => t.name == "布料").GetComponent<Renderer>().materials[0];
+Console.WriteLine($"{cat.name}'s 服装2 cloth repainted {cloth.materials[0].name}");
+EngineHost.Run(5.1f);
+Console.WriteLine($"five seconds later: {cloth.materials[0].name}");
