@@ -94,3 +94,30 @@ cloth.materials[0] = mecha.GetComponentsInChildren<TeamColor>().First(t => t.nam
 Console.WriteLine($"{cat.name}'s 服装2 cloth repainted {cloth.materials[0].name}");
 EngineHost.Run(5.1f);
 Console.WriteLine($"five seconds later: {cloth.materials[0].name}");
+
+Console.WriteLine("\n== Summons, ghost scream, stun attack, awakening");
+foreach (Unit old in UnityEngine.Object.FindObjectsOfType<Unit>()) UnityEngine.Object.Destroy(old.gameObject);
+EngineHost.Step();
+UnityEngine.Random.InitState(14);
+Unit necro = Host.Spawn(Roster("邪灵术士"), Team.Red, 0f);            // four 骷髅召唤, one 丢人, 兵种觉醒
+Unit mech = Host.Spawn(Roster("巨型机娘"), Team.Red, 0f, -4f);        // two 丢人, 眩晕攻击 on two throwers
+Unit brawler = Host.Spawn(Roster("吧友"), Team.Red, 3f, -4f);         // 眩晕攻击 on sword and shield
+Unit artist = Host.Spawn(Roster("“艺术既是暴炸”"), Team.Red, -3f);   // three 兵种觉醒
+Unit near = Host.Spawn(Host.Blueprint("UNIT_MEDIEVAL_SQUIRE"), Team.Blue, 5f);
+Unit far = Host.Spawn(Host.Blueprint("UNIT_MEDIEVAL_SQUIRE"), Team.Blue, 30f);
+EngineHost.Run(0.4f);
+Transform hip = artist.data.mainRig.transform;
+Console.WriteLine($"awakening: {Enumerable.Range(0, hip.childCount).Count(i => hip.GetChild(i).name == "觉醒特效(Clone)")} glows on {artist.name}'s hip");
+GameObject shot = ((RangeWeapon)mech.WeaponHandler.rightWeapon).ObjectToSpawn;
+Console.WriteLine($"stun: {mech.name} throws {shot.name} (both hands the same: {shot == ((RangeWeapon)mech.WeaponHandler.leftWeapon).ObjectToSpawn}), {brawler.name}'s sword has {brawler.WeaponHandler.rightWeapon.gameObject.GetComponents<MeleeWeaponAddEffect>().Length} stun hit effect");
+Host.Hit(shot, near, mech);
+Host.Hit(brawler.WeaponHandler.rightWeapon.gameObject, far, brawler);
+foreach (Unit hurt in new[] { near, far })
+    Console.WriteLine($"stun: {hurt.name} at x {hurt.transform.position.x} has {hurt.GetComponentsInChildren<DamageOverTimeEffect>().Count(e => e.effectID == 10)} stun, health {hurt.data.health:0}");
+for (int tick = 1; tick <= 16; tick++)
+{
+    EngineHost.Run(1f);
+    Unit[] skeletons = UnityEngine.Object.FindObjectsOfType<Unit>().Where(u => u.name == "UNIT_HALLOWEEN_SKELETONWARRIOR").ToArray();
+    string Scream(Unit u) => string.Join(",", u.GetComponentsInChildren<DamageOverTimeEffect>().Where(e => e.effectID == 2).Select(e => $"pings {e.pings} push {e.GetComponentInChildren<DodgeMove>().forceMultiplier}"));
+    Console.WriteLine($"{tick,2}s skeletons {skeletons.Length} (fall damage on {skeletons.Count(s => s.data.takeFallDamage)}), {necro.name} dodge {necro.data.mainRig.velocity}, scream near [{Scream(near)}] far [{Scream(far)}]");
+}
