@@ -229,16 +229,19 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal float resumeAt;
+        internal int frame;
 
         /// <summary>Runs the routine to its next yield; false once it has ended.</summary>
         internal bool Advance()
         {
             if (!routine.MoveNext()) return false;
+            frame = EngineHost.frame;
             if (routine.Current is WaitForSeconds w) resumeAt = Time.time + w.seconds;
             return true;
         }
 
-        internal bool Ready() => routine.Current is WaitUntil u ? u.predicate() : Time.time >= resumeAt;
+        /// <summary>Resumes no earlier than the next frame.</summary>
+        internal bool Ready() => frame < EngineHost.frame && (routine.Current is WaitUntil u ? u.predicate() : Time.time >= resumeAt);
     }
 
     public sealed class WaitForSeconds
@@ -303,6 +306,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static float fixedTime;
+        internal static int frame;
 
         /// <summary>Every line written through Debug.Log, LogWarning and LogError.</summary>
         public static readonly List<string> Log = new List<string>();
@@ -333,6 +337,7 @@ namespace UnityEngine
         /// the coroutines, then the objects destroyed during the frame go.</summary>
         public static void Step(float deltaTime = 0.02f)
         {
+            frame++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             for (; fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f; fixedTime += Time.fixedDeltaTime)
