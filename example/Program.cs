@@ -121,3 +121,42 @@ for (int tick = 1; tick <= 16; tick++)
     string Scream(Unit u) => string.Join(",", u.GetComponentsInChildren<DamageOverTimeEffect>().Where(e => e.effectID == 2).Select(e => $"pings {e.pings} push {e.GetComponentInChildren<DodgeMove>().forceMultiplier}"));
     Console.WriteLine($"{tick,2}s skeletons {skeletons.Length} (fall damage on {skeletons.Count(s => s.data.takeFallDamage)}), {necro.name} dodge {necro.data.mainRig.velocity}, scream near [{Scream(near)}] far [{Scream(far)}]");
 }
+
+Console.WriteLine("\n== Zombies, death twitch, shell sound, lizard tilt, eye cleanup");
+foreach (Unit u in UnityEngine.Object.FindObjectsOfType<Unit>()) UnityEngine.Object.Destroy(u.gameObject);
+EngineHost.Step();
+Unit nurse = Host.Spawn(Roster("护士女仆"), Team.Red, 0f);
+Unit[] bitten = new[] { "UNIT_MEDIEVAL_SQUIRE", "UNIT_MEDIEVAL_SQUIRE", "UNIT_LEGACY_STIFFY" }.Select((n, i) => Host.Spawn(Host.Blueprint(n), Team.Blue, 2f * i, 5f)).ToArray();
+EngineHost.Run(0.4f);
+GameObject knife = ((RangeWeapon)nurse.WeaponHandler.rightWeapon).ObjectToSpawn;
+Console.WriteLine($"护士女仆 throws {knife.name}, infection chance {knife.GetComponent<ProjectileHitAddEffect>().EffectPrefab.GetComponent<XCVXCBDF>().poss}");
+foreach (Unit u in bitten) { Host.Hit(knife, u, nurse); u.GetComponent<HealthHandler>().Die(); }
+Host.State.GameState = GameState.PlacementState;
+UnityEngine.Object.Destroy(nurse.gameObject);
+EngineHost.Run(9.9f);
+UnityEngine.Random.InitState(7); // the two squires draw 7's first two numbers: one below 75, one not
+EngineHost.Run(0.2f);
+Console.WriteLine("corpses left: " + string.Join(", ", bitten.Where(u => u).Select(u => u.name)));
+foreach (Unit risen in UnityEngine.Object.FindObjectsOfType<Unit>().Where(u => !u.dead))
+    Console.WriteLine($"risen {risen.name}/{risen.Team} health {risen.data.health} holding {risen.WeaponHandler.rightWeapon.name} skin {risen.GetComponentInChildren<SkinnedMeshRenderer>().materials[0].name} eyes {risen.GetComponentInChildren<EyeSpawner>().spawnedEyes[0].state}");
+
+Unit lizard = Host.Spawn(Roster("吧友"), Team.Red, 10f);
+EngineHost.Run(3.1f);
+Console.WriteLine($"吧友 twitches after 3 s: left hand velocity {lizard.data.leftHand.velocity}");
+Transform crest = lizard.GetComponentInChildren<XZLKSDW>().transform;
+lizard.GetComponent<HealthHandler>().Die();
+EngineHost.Run(0.5f);
+Console.WriteLine($"吧友 died: crest tilted {Quaternion.Angle(Quaternion.identity, crest.localRotation):0} degrees in 0.5 s");
+
+GameObject[] bike = Roster("摩托骑手").Spawn(new Vector3(20f, 0f, 0f), Quaternion.identity, Team.Red);
+GameObject stone = new GameObject("Stone");
+EngineHost.Step();
+EngineHost.Collide(bike[1].GetComponentInChildren<ASKOXV>().GetComponent<Collider>(), stone.AddComponent<CapsuleCollider>());
+
+Unit bunny = Host.Spawn(Roster("小白兔"), Team.Red, 30f);
+EngineHost.Step();
+Transform eyes = bunny.GetComponentInChildren<KLKOPsaad>().transform.GetChild(0).GetChild(0);
+UnityEngine.Object.Instantiate(eyes.GetComponent<EyeSpawner>().eyeObject, eyes.GetChild(0));
+Console.WriteLine($"小白兔 left eye holder: {eyes.GetChild(0).childCount} eyes");
+EngineHost.Step();
+Console.WriteLine($"小白兔 left eye holder a frame later: {eyes.GetChild(0).childCount} eye");

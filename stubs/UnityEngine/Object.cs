@@ -320,7 +320,12 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
-        static void Send(Component c, string message, params object[] args) => FindMethod(c.GetType(), message)?.Invoke(c, args);
+        /// <summary>Calls a message method; an exception is logged and the frame goes on, as in the engine.</summary>
+        static void Send(Component c, string message, params object[] args)
+        {
+            try { FindMethod(c.GetType(), message)?.Invoke(c, args); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+        }
 
         internal static void Awake(Component c)
         {
@@ -346,8 +351,14 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Running()) if (b && b.started) Send(b, "Update");
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
-                else if (c.Ready() && !c.Advance()) coroutines.Remove(c);
+                else if (c.Ready() && !Resume(c)) coroutines.Remove(c);
             EndOfFrame();
+        }
+
+        static bool Resume(Coroutine c)
+        {
+            try { return c.Advance(); }
+            catch (Exception e) { Debug.LogError(e); return false; }
         }
 
         /// <summary>Runs frames until <paramref name="seconds"/> of game time have passed.</summary>
