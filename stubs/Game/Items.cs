@@ -90,7 +90,6 @@ namespace Landfall.TABS
         public int m_modID, m_ID;
         public DatabaseID(int modID, int id) { m_modID = modID; m_ID = id; }
         internal static DatabaseID NewID() => new DatabaseID(-1, ++next);
-        public override string ToString() => m_modID + ":" + m_ID;
     }
 
     [Serializable]
@@ -105,8 +104,8 @@ namespace Landfall.TABS
 
     public class CharacterItem : MonoBehaviour
     {
-        public enum TagType { Unknown, Faction }
-        public enum UnitBaseRestrictions { None, Humanoid }
+        public enum TagType { Unknown }
+        public enum UnitBaseRestrictions { None }
 
         [Serializable]
         public class Tag

@@ -114,7 +114,7 @@ namespace Landfall.TABS
 
 namespace Landfall.TABS.Workshop
 {
-    public enum WorkshopContentType { UnitPreset, Faction }
+    public enum WorkshopContentType { UnitPreset }
 }
 
 namespace Landfall.TABS.GameState

@@ -19,19 +19,16 @@ namespace UnityEngine
             velocity += force / mass * (mode == ForceMode.Impulse ? 1f : Time.fixedDeltaTime);
     }
 
-    public class Collider : Component
-    {
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-    }
+    public class Collider : Component { }
 
     public class CapsuleCollider : Collider { }
 
     public class Collision
     {
-        internal Collision(Collider other) { collider = other; }
-        public Collider collider { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
+        readonly Collider other;
+        internal Collision(Collider other) => this.other = other;
+        public GameObject gameObject => other.gameObject;
+        public Rigidbody rigidbody => other.GetComponentInParent<Rigidbody>();
     }
 
     public class Material : Object { }
@@ -74,7 +71,7 @@ namespace UnityEngine
 
     namespace SceneManagement
     {
-        public enum LoadSceneMode { Single, Additive }
+        public enum LoadSceneMode { Single }
 
         public struct Scene
         {
@@ -91,8 +88,6 @@ namespace UnityEngine
 
             /// <summary>What fills each scene when it loads; the host and the game stand-in register them.</summary>
             public static readonly Dictionary<string, Action<Scene>> builders = new Dictionary<string, Action<Scene>>();
-
-            public static Scene GetActiveScene() => active;
 
             /// <summary>Unloads the scene's objects (not those kept with DontDestroyOnLoad or a DontSave
             /// flag), builds the new one, then raises sceneLoaded.</summary>
