@@ -20,7 +20,6 @@ namespace GameMode { internal class Marker { } }
 namespace GameMode.Cheats { internal class Marker { } }
 namespace Network { internal class Marker { } }
 namespace Inventory { internal class Marker { } }
-namespace TMPro { internal class Marker { } }
 namespace LandfallContent
 {
     public static class ContentExpansion { }

@@ -108,8 +108,8 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
         public static void InitState(int seed) => rng = new System.Random(seed);
-        /// <summary>A float between min and max.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        /// <summary>A float from min to max, both included.</summary>
+        public static float Range(float min, float max) => min + (max - min) * Math.Min(1f, rng.Next() / (float)(int.MaxValue - 1));
         /// <summary>An int from min to max, max excluded.</summary>
         public static int Range(int min, int max) => rng.Next(min, max);
     }
