@@ -1,5 +1,6 @@
 // The start: the host loads the plug-in, then a user's session: the 星怒帝国 roster, the unit
-// creator, a secret scene and a short battle.
+// creator, a secret scene and its lock on weapon cells, a short battle, then each battle behaviour
+// of the plug-in shown on its own.
 using System;
 using System.Linq;
 using Landfall.TABS;
