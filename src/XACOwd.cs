@@ -58,15 +58,16 @@ public class XACOwd : Move
     {
       UnityEngine.GameObject spawned = UnityEngine.Object.Instantiate(effect, target.data.hip.transform.root);
       spawned.transform.position = target.transform.position;
-      spawned.transform.rotation = UnityEngine.Quaternion.LookRotation(target.data.mainRig.position);
+      spawned.transform.rotation = UnityEngine.Quaternion.LookRotation(target.data.mainRig.position - this.transform.position);
       foreach (UnityEngine.ParticleSystemRenderer particleRenderer in spawned.GetComponentsInChildren<UnityEngine.ParticleSystemRenderer>())
         UnityEngine.Object.Destroy(particleRenderer);
       unitEffect = spawned.GetComponent<UnitEffectBase>();
       TeamHolder.AddTeamHolder(spawned, target.gameObject);
     }
     unitEffect.DoEffect();
-    unitEffect.transform.rotation = UnityEngine.Quaternion.LookRotation(target.data.mainRig.position);
+    unitEffect.transform.rotation = UnityEngine.Quaternion.LookRotation(target.data.mainRig.position - this.transform.position);
     unitEffect.Ping();
+    UnityEngine.Object.Destroy(effect);
     yield break;
   }
 

@@ -12,6 +12,7 @@ public class u5453sadasaSSD : MonoBehaviour
 
     public void Go()
     {
+        StopCoroutine("DoDont");
         StartCoroutine("DoDont");
     }
     private IEnumerator DoDont()

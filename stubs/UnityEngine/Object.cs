@@ -213,8 +213,15 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool started;
 
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)EngineHost.FindMethod(GetType(), methodName).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine c = StartCoroutine((IEnumerator)EngineHost.FindMethod(GetType(), methodName).Invoke(this, null));
+            c.methodName = methodName;
+            return c;
+        }
+
+        public void StopCoroutine(string methodName) =>
+            EngineHost.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -228,6 +235,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal float resumeAt;
         internal int frame;
 

@@ -25,7 +25,6 @@ public class SummonEffectTests : IDisposable
     public void Dispose()
     {
         foreach (Unit unit in Object.FindObjectsOfType<Unit>().Except(before)) Object.Destroy(unit.gameObject);
-        foreach (Transform copy in SLMA.UPool.MyPool.Pooler.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("E_Ghostscream_Effect"))) Object.Destroy(copy.gameObject);
         EngineHost.Step();
         Host.State.GameState = state;
     }

@@ -195,6 +195,8 @@ public class ZombieTests
         lizard.GetComponent<HealthHandler>().Die();
         EngineHost.Run(0.5f); // 25 physics steps of 2 degrees
         Assert.InRange(Quaternion.Angle(Quaternion.Euler(50f, 30f, 0f), crest.localRotation), 0f, 0.5f);
+        EngineHost.Run(1f); // past 90 degrees, on to 135
+        Assert.InRange(Quaternion.Angle(Quaternion.Euler(135f, 30f, 0f), crest.localRotation), 0f, 0.5f);
         Clear(lizard);
     }
 
