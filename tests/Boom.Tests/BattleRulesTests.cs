@@ -164,7 +164,7 @@ public class BattleRulesTests : IDisposable
     {
         Unit red = Spawn("猫娘杂鱼", Team.Red, 0f), blue = Spawn("巨型机娘", Team.Blue, 2f);
         Material white = Resources.FindObjectsOfTypeAll<Material>().First(m => m.name == "白色");
-        var worn = new[] { red, blue }.Select(u => u.GetComponentsInChildren<SDFAFE.CXVVPJJM>().Single(p => p.name == "服装2(Clone)"))
+        var worn = new[] { red, blue }.Select(u => u.GetComponentsInChildren<BoomMod.TeamColorRefresh>().Single(p => p.name == "服装2(Clone)"))
             .Select(p => (cloth: p.GetComponentsInChildren<TeamColor>().Single(c => c.name == "布料"), sash: p.GetComponentsInChildren<TeamColor>().Single(c => c.name == "饰带"))).ToArray();
         foreach (var (cloth, sash) in worn)
         {

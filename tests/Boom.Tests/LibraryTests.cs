@@ -41,14 +41,14 @@ public class LibraryTests
                 new EventCondition { conditionType = interval, value = 2 },
             }
         };
-        instance.XCLMNA(interval, EventCondition.ValueType.Meters, 5);
+        instance.SetCondition(interval, EventCondition.ValueType.Meters, 5);
         Assert.Equal(3, instance.conditions.Length);
         Assert.All(instance.conditions.Where(c => c.conditionType == interval), c => Assert.Equal((EventCondition.ValueType.Meters, 5f), (c.valueType, c.value)));
         Assert.Equal(7, instance.conditions[1].value);
 
         var empty = new ConditionalEventInstance();
-        empty.XCLMNA(interval, EventCondition.ValueType.Seconds, 3);
-        empty.XCLMNA(interval, EventCondition.ValueType.Seconds, 4);
+        empty.SetCondition(interval, EventCondition.ValueType.Seconds, 3);
+        empty.SetCondition(interval, EventCondition.ValueType.Seconds, 4);
         Assert.Equal(4, Assert.Single(empty.conditions).value);
     }
 

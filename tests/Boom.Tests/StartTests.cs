@@ -27,7 +27,7 @@ public class StartTests
     public void PluginWaitsForTheServicesThenLoads()
     {
         MonoBehaviour plugin = Assert.Single(Chainloader.Plugins);
-        Assert.Equal("NXZCVXZV", plugin.GetType().Name);
+        Assert.Equal("Plugin", plugin.GetType().Name);
         Assert.Contains("here", host.LogBeforeServices);
         Assert.DoesNotContain("Loaded Boom Successfully", host.LogBeforeServices);
         Assert.Equal(new[] { "Loaded Boom Successfully", "Boomis made by ExampleStudio", "NorriRowished you a pleasant trip" },
@@ -45,11 +45,11 @@ public class StartTests
             var table = item is WeaponItem ? HelpLibrary.m_weapons : item is PropItem ? HelpLibrary.m_characterProps : item is SpecialAbility ? HelpLibrary.m_combatMoves : HelpLibrary.m_unitBases;
             Assert.Same(asset, table[item.Entity.GUID]);
             Assert.Same(asset, LoaderTable[item.Entity.GUID]);
-            int id = item is WeaponItem ? SDFAFE.weapons.IndexOf(asset) : item is PropItem ? -2 : item is SpecialAbility ? -3 : -1;
-            Assert.Equal((id, asset.name), (asset.GetComponent<BAAVBD>().id, asset.GetComponent<BAAVBD>().name));
-            if (item is PropItem) Assert.Equal((true, false), ((bool)asset.GetComponent<SDFAFE.CXVVPJJM>(), (bool)item.GetField("m_showInEditor")));
+            int id = item is WeaponItem ? BoomMod.weapons.IndexOf(asset) : item is PropItem ? -2 : item is SpecialAbility ? -3 : -1;
+            Assert.Equal((id, asset.name), (asset.GetComponent<RegisteredAsset>().id, asset.GetComponent<RegisteredAsset>().name));
+            if (item is PropItem) Assert.Equal((true, false), ((bool)asset.GetComponent<BoomMod.TeamColorRefresh>(), (bool)item.GetField("m_showInEditor")));
         }
-        Assert.Equal(0, SDFAFE.weapons.IndexOf(Bundle.LoadAsset<GameObject>("g18手枪武器")));
+        Assert.Equal(0, BoomMod.weapons.IndexOf(Bundle.LoadAsset<GameObject>("g18手枪武器")));
 
         GameObject eyes = Bundle.LoadAsset<GameObject>("表情2");
         Assert.True(eyes.GetComponent<KLKOPsaad>());
@@ -122,7 +122,7 @@ public class StartTests
 
         Faction faction = Bundle.LoadAsset<Faction>("星怒帝国");
         Assert.Equal((faction, faction), (HelpLibrary.m_factions[faction.Entity.GUID], LoaderTable[faction.Entity.GUID]));
-        Assert.Equal(11, SDFAFE.pairs.Count);
+        Assert.Equal(11, BoomMod.pairs.Count);
     }
 
     [Fact]
@@ -142,8 +142,8 @@ public class StartTests
         Assert.Same(Bundle.LoadAsset<GameObject>("蜥蜴人"), units.Single(u => u.name == "吧友").UnitBase);
         Assert.Equal("Boom##Unit2", units.Single(u => u.name == "巨型机娘").Entity.UnlockKey);
 
-        Assert.Null(SDFAFE.XZPKA("无名"));
-        Assert.Null(SDFAFE.XZLPALS("邪灵术士"));
+        Assert.Null(BoomMod.BuildUnit("无名"));
+        Assert.Null(BoomMod.BuildRider("邪灵术士"));
     }
 
     [Fact]
@@ -156,7 +156,7 @@ public class StartTests
             Make("CP_TestHat_1 Weapons_VB", typeof(PropItem)), Make("TestMove_1 Prefabs_VB_4 Moves_VB", typeof(SpecialAbility)),
             Make("TestShot_2 Projectiles_VB_3 Effects_VB", typeof(ProjectileEntity)), Make("TestBody_0 UnitBases_VB", typeof(Unit)),
         };
-        var index = new GRHRs();
+        var index = new AssetIndex();
         index.Init();
         Assert.Equal(new[] { "weapons", "clothes", "moves", "projectiles", "bases" }, index.keys.Keys);
         Assert.Equal(made.Take(3), new[] { "TestBlade", "TestBlade-", "TestBlade--" }.Select(k => index.keys["weapons"][k]).OrderBy(o => System.Array.IndexOf(made, o)));

@@ -46,10 +46,10 @@ using SLMA.UPool;
 namespace LANTEVEL
 {
     /// <summary>
-    /// Static entry points and unit definitions for the Boom add-on. UXFASFX is the load step; it
-    /// has to run before XZPKA or XZLPALS, because those read pairs and BDic, which it fills.
+    /// Static entry points and unit definitions for the Boom add-on. Load is the load step; it
+    /// has to run before BuildUnit or BuildRider, because those read pairs and BDic, which it fills.
     /// </summary>
-    public static class SDFAFE
+    public static class BoomMod
     {
         //设置Mod名称
         public static string modname = "Boom";
@@ -66,13 +66,13 @@ namespace LANTEVEL
 
         public static Dictionary<string, VoiceBundle> pairs;
 
-        public static GRHRs BDic;
+        public static AssetIndex BDic;
 
         /// <summary>
         /// 游戏载入当前Mod前执行一次
         /// </summary>
         /// <param name="unit">此单位为预制体,名称为固定前缀"Props-"+"预制体名称"(若预制体名称为"null"则不触发EditUnit)</param>
-        public static void XZOPASd(UnitBlueprint unit, DM.LandfallContentDatabase db)
+        public static void EditUnit(UnitBlueprint unit, DM.LandfallContentDatabase db)
         {
             // This hook only records a state in com. It makes no change to the blueprint or the
             // database.
@@ -140,26 +140,26 @@ namespace LANTEVEL
         /// <summary>
         /// 添加A的特效
         /// </summary>
-        public static void UXFASFX(DM.LandfallContentDatabase db)
+        public static void Load(DM.LandfallContentDatabase db)
         {
-            // ZXCDAS must run first. It loads the "base" bundle, registers its assets and creates
-            // the shared template that XZLAK copies. Every later lookup by name in this method
+            // RegisterContent must run first. It loads the "base" bundle, registers its assets and creates
+            // the shared template that CreateMoveTemplate copies. Every later lookup by name in this method
             // depends on that.
-            ZXCDAS(db);
+            RegisterContent(db);
 
             // This template is a copy of Halfling_Jump with its dodge moves and events removed.
             // Each ability below is a further pool copy of it, given its own numeric id.
-            GameObject fdsc = XZLAK("PerMove-", 0);
+            GameObject template = CreateMoveTemplate("PerMove-", 0);
 
             // Each ability gets a separate id. Reusing an id for two different abilities risks
             // them colliding in the pool.
-            GameObject 丢人 = SLMA.UPool.MyPool.AddObject("丢人", fdsc, true, HideFlags.DontSave, null, 85464, true);
+            GameObject 丢人 = SLMA.UPool.MyPool.AddObject("丢人", template, true, HideFlags.DontSave, null, 85464, true);
             // The tag list is replaced, not appended to. Each ability ends up with only the "爆炸"
             // tag.
             丢人.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             丢人.AddComponent<XACOwd>().CD = 5f;
 
-            GameObject 宙斯行走 = SLMA.UPool.MyPool.AddObject("宙斯行走", fdsc, true, HideFlags.DontSave, null, 51561, true); 
+            GameObject 宙斯行走 = SLMA.UPool.MyPool.AddObject("宙斯行走", template, true, HideFlags.DontSave, null, 51561, true); 
             宙斯行走.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
             // DVDSVDB adds the walking behaviour. The same five fields are set again below with
@@ -175,7 +175,7 @@ namespace LANTEVEL
 
             
 
-            GameObject 树巨人行走 = SLMA.UPool.MyPool.AddObject("树巨人行走", fdsc, true, HideFlags.DontSave, null, 54681562, true);
+            GameObject 树巨人行走 = SLMA.UPool.MyPool.AddObject("树巨人行走", template, true, HideFlags.DontSave, null, 54681562, true);
             树巨人行走.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             树巨人行走.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = (Sprite)SLMALoader.SDic["sprites"]["Foolish_Jump1"];
             树巨人行走.AddComponent<DVDSVDB>().AAOMKS = 2f;
@@ -186,7 +186,7 @@ namespace LANTEVEL
 
             // The summon abilities attach SPKXKCASA to the pool copy and keep the component
             // reference. Later lines reach the GameObject through .gameObject.
-            SPKXKCASA 剑士召唤 = SLMA.UPool.MyPool.AddObject("剑士召唤", fdsc, true, HideFlags.DontSave, null, 45423562, true).AddComponent<SPKXKCASA>();
+            SPKXKCASA 剑士召唤 = SLMA.UPool.MyPool.AddObject("剑士召唤", template, true, HideFlags.DontSave, null, 45423562, true).AddComponent<SPKXKCASA>();
             剑士召唤.gameObject.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             剑士召唤.CD = 10;
             剑士召唤.distance = 3;
@@ -203,7 +203,7 @@ namespace LANTEVEL
             // The new DodgeMove is filled as a deep copy of the Leg_Flag_Run dodge. The ability
             // therefore moves the same way that weapon's dodge does.
             剑士召唤.gameObject.AddComponent<DodgeMove>().DeepCopyOf<DodgeMove>(((GameObject)SLMALoader.SDic["weapons"]["Leg_Flag_Run"]).GetComponentInChildren<DodgeMove>());
-            SPKXKCASA 骷髅召唤 = SLMA.UPool.MyPool.AddObject("骷髅召唤", fdsc, true, HideFlags.DontSave, null, 4222562, true).AddComponent<SPKXKCASA>();
+            SPKXKCASA 骷髅召唤 = SLMA.UPool.MyPool.AddObject("骷髅召唤", template, true, HideFlags.DontSave, null, 4222562, true).AddComponent<SPKXKCASA>();
             骷髅召唤.gameObject.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             骷髅召唤.CD = 10;
             骷髅召唤.distance = 3;
@@ -216,7 +216,7 @@ namespace LANTEVEL
             UnityEngine.Object.Destroy(骷髅召唤.gameObject.GetComponent<DodgeMove>());
             骷髅召唤.gameObject.AddComponent<DodgeMove>().DeepCopyOf<DodgeMove>(((GameObject)SLMALoader.SDic["weapons"]["Leg_Flag_Run"]).GetComponentInChildren<DodgeMove>());
 
-            GameObject 眩晕攻击 = SLMA.UPool.MyPool.AddObject("眩晕攻击", fdsc, true, HideFlags.DontSave, null, 824555162, true);
+            GameObject 眩晕攻击 = SLMA.UPool.MyPool.AddObject("眩晕攻击", template, true, HideFlags.DontSave, null, 824555162, true);
             // The icon is cleared on purpose, so this ability shows no sprite.
             眩晕攻击.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = null;
 
@@ -263,10 +263,10 @@ namespace LANTEVEL
 
             // BDic has to be built after every pool ability above exists. The unit definitions
             // look up keys such as "Boom:丢人" in it.
-            BDic = new GRHRs();
+            BDic = new AssetIndex();
             BDic.Init();
             // The units are built last, because they need both pairs and BDic.
-            XLMasd();
+            BuildRoster();
         }
 
 
@@ -283,30 +283,30 @@ namespace LANTEVEL
         /// <summary>
         /// This runs once per registered asset. Only the asset named "蜥蜴人" is changed.
         /// </summary>
-        public static void XCPKPAS(BAAVBD number)
+        public static void EditAsset(RegisteredAsset asset)
         {
-            if (number.gameObject.name == "蜥蜴人")
+            if (asset.gameObject.name == "蜥蜴人")
             {
                 // This assumes the object has a child, and that child has a child of its own. If
                 // either level is missing, GetChild throws.
-                number.transform.GetChild(0).GetChild(0).gameObject.AddComponent<XZLKSDW>();
+                asset.transform.GetChild(0).GetChild(0).gameObject.AddComponent<XZLKSDW>();
             }
         }
 
         /// <summary>
         /// 添加条件
         /// </summary>
-        /// <param name="gameObject"></param>
+        /// <param name="eventInstance"></param>
         /// <param name="type"></param>
         /// <param name="valuet"></param>
         /// <param name="value"></param>
-        public static void XCLMNA(this ConditionalEventInstance gameObject, EventCondition.ConditionType type, EventCondition.ValueType valuet, float value)
+        public static void SetCondition(this ConditionalEventInstance eventInstance, EventCondition.ConditionType type, EventCondition.ValueType valuet, float value)
         {
             // Adds a condition, or overwrites one. Every existing condition of the same type gets
             // the new value type and value. A new condition is appended only when none of that
             // type exists.
             bool f = false;
-            foreach (EventCondition d in gameObject.conditions)
+            foreach (EventCondition d in eventInstance.conditions)
             {
                 if (d.conditionType == type)
                 {
@@ -319,7 +319,7 @@ namespace LANTEVEL
             {
                 // Append followed by ToArray builds a new array. Anything holding the old
                 // conditions array keeps the old contents.
-                gameObject.conditions = gameObject.conditions.Append(new EventCondition() { conditionType = type, valueType = valuet, value = value }).ToArray();
+                eventInstance.conditions = eventInstance.conditions.Append(new EventCondition() { conditionType = type, valueType = valuet, value = value }).ToArray();
             }
         }
         /// <summary>
@@ -328,7 +328,7 @@ namespace LANTEVEL
         /// <param name="name"></param>
         /// <param name="id"></param>
         /// <returns></returns>
-        public static GameObject XZLAK(string name, int id = 0)
+        public static GameObject CreateMoveTemplate(string name, int id = 0)
         {
             // Copies Halfling_Jump into the pool under the given name. The final false differs
             // from the ability copies made elsewhere, which pass true.
@@ -364,7 +364,7 @@ namespace LANTEVEL
         /// <summary>
         /// 声明，不可删除或改变其功能
         /// </summary>
-        public static void ZXCDAS(DM.LandfallContentDatabase db)
+        public static void RegisterContent(DM.LandfallContentDatabase db)
         {
             // PatchAll applies every Harmony patch in this assembly under the id "Boom". Calling
             // it again would apply the patches twice.
@@ -402,8 +402,8 @@ namespace LANTEVEL
                     MFDGFDS.ALMJKZ.Debug.LogError("Weapon:" + aa.name);
                     // The weapon's index in the weapons list serves as its id. Other asset kinds
                     // use fixed negative markers: -1 for unit bases, -2 for props, -3 for moves.
-                    aa.AddComponent<BAAVBD>().Init(weapons.IndexOf(aa), aa.name);
-                    XCPKPAS(aa.GetComponent<BAAVBD>());
+                    aa.AddComponent<RegisteredAsset>().Init(weapons.IndexOf(aa), aa.name);
+                    EditAsset(aa.GetComponent<RegisteredAsset>());
                     Dictionary<DatabaseID, GameObject> dic = HelpLibrary.m_weapons;
                     // The key is the GUID from GetComponentInChildren. The check above used the
                     // root's GetComponent. Both find the same component when it sits on the root.
@@ -421,8 +421,8 @@ namespace LANTEVEL
                 {
                     GameObject props = obj.gameObject;
                     MFDGFDS.ALMJKZ.Debug.LogError("Prop:" + props.name);
-                    props.AddComponent<BAAVBD>().Init(-2, props.name);
-                    XCPKPAS(props.GetComponent<BAAVBD>());
+                    props.AddComponent<RegisteredAsset>().Init(-2, props.name);
+                    EditAsset(props.GetComponent<RegisteredAsset>());
                     Dictionary<DatabaseID, GameObject> dic = HelpLibrary.m_characterProps;
                     dic.Add(obj.GetComponentInChildren<PropItem>().Entity.GUID, obj.gameObject);
                     HelpLibrary.m_characterProps = dic;
@@ -430,8 +430,8 @@ namespace LANTEVEL
                     Dictionary<DatabaseID, UnityEngine.Object> dir = (Dictionary<DatabaseID, UnityEngine.Object>)typeof(DM.AssetLoader).GetField("m_nonStreamableAssets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ContentDatabase.Instance().AssetLoader);
                     dir.Add(obj.GetComponentInChildren<PropItem>().Entity.GUID, obj.gameObject);
                     typeof(DM.AssetLoader).GetField("m_nonStreamableAssets", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ContentDatabase.Instance().AssetLoader, dir);
-                    // CXVVPJJM periodically reapplies team colours on this prop.
-                    obj.AddComponent<CXVVPJJM>();
+                    // TeamColorRefresh periodically reapplies team colours on this prop.
+                    obj.AddComponent<TeamColorRefresh>();
                     // Props that contain an EyeSpawner also get a showcase unit in the "ShowProps"
                     // faction. That faction is created the first time it is needed.
                     if (obj.GetComponentInChildren<EyeSpawner>())
@@ -459,8 +459,8 @@ namespace LANTEVEL
                 {
                     GameObject move = obj.gameObject;
                     MFDGFDS.ALMJKZ.Debug.LogError("Moves:" + move.name);
-                    move.AddComponent<BAAVBD>().Init(-3, move.name);
-                    XCPKPAS(move.GetComponent<BAAVBD>());
+                    move.AddComponent<RegisteredAsset>().Init(-3, move.name);
+                    EditAsset(move.GetComponent<RegisteredAsset>());
                     Dictionary<DatabaseID, GameObject> dic = HelpLibrary.m_combatMoves;
                     dic.Add(obj.GetComponentInChildren<SpecialAbility>().Entity.GUID, obj.gameObject);
                     HelpLibrary.m_combatMoves = dic;
@@ -496,9 +496,9 @@ namespace LANTEVEL
                 {
                     GameObject bases = obj.gameObject;
                     MFDGFDS.SAMLZ.bases.Add(obj.GetComponent<Unit>());
-                    bases.AddComponent<BAAVBD>().Init(-1, bases.name);
+                    bases.AddComponent<RegisteredAsset>().Init(-1, bases.name);
                     MFDGFDS.ALMJKZ.Debug.LogError("Unit:" + bases.name);
-                    XCPKPAS(bases.GetComponent<BAAVBD>());
+                    EditAsset(bases.GetComponent<RegisteredAsset>());
                     // A body whose TeamColor has no red material takes the Humanoid body's team
                     // colour set. Without it, the body would have no team tint.
                     if (bases.GetComponentInChildren<TeamColor>() && bases.GetComponentInChildren<TeamColor>().redMaterial == null)
@@ -574,14 +574,14 @@ namespace LANTEVEL
             tet.hideFlags = HideFlags.HideAndDontShow;
             tet.AddComponent<POKSAD>();
             // This second template is named "PerMove" without the dash, so it does not clash with
-            // the "PerMove-" template made in UXFASFX.
-            GameObject FDSC = XZLAK("PerMove", 0);
-            GameObject 增加嘲讽值 = SLMA.UPool.MyPool.AddObject("增加嘲讽值", FDSC, true, HideFlags.DontSave, null, 89561561, true);
+            // the "PerMove-" template made in Load.
+            GameObject template = CreateMoveTemplate("PerMove", 0);
+            GameObject 增加嘲讽值 = SLMA.UPool.MyPool.AddObject("增加嘲讽值", template, true, HideFlags.DontSave, null, 89561561, true);
             增加嘲讽值.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             // The two taunt abilities share ASDFE. A positive mul raises the value and a negative
             // one lowers it by the same size, 0.4.
             增加嘲讽值.AddComponent<ASDFE>().mul = .4f;
-            GameObject 减少嘲讽值 = SLMA.UPool.MyPool.AddObject("减少嘲讽值", FDSC, true, HideFlags.DontSave, null, 89561562, true);
+            GameObject 减少嘲讽值 = SLMA.UPool.MyPool.AddObject("减少嘲讽值", template, true, HideFlags.DontSave, null, 89561562, true);
             减少嘲讽值.AddComponent<ASDFE>().mul = -.4f;
             减少嘲讽值.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             // Wings from Hover is kept, but with a near-zero flight force, so the unit effectively
@@ -612,13 +612,13 @@ namespace LANTEVEL
                     }
                 }
             }
-            GameObject 丧尸攻击 = SLMA.UPool.MyPool.AddObject("丧尸攻击", FDSC, true, HideFlags.DontSave, null, 8945162, true);
+            GameObject 丧尸攻击 = SLMA.UPool.MyPool.AddObject("丧尸攻击", template, true, HideFlags.DontSave, null, 8945162, true);
 
             丧尸攻击.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = null;
 
             丧尸攻击.AddComponent<SAOKPf>();
             丧尸攻击.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
-            GameObject 鳞甲 = SLMA.UPool.MyPool.AddObject("鳞甲", FDSC, true, HideFlags.DontSave, null, 2335162, true);
+            GameObject 鳞甲 = SLMA.UPool.MyPool.AddObject("鳞甲", template, true, HideFlags.DontSave, null, 2335162, true);
             // The icon is taken from the bundled "龟甲" move, so that asset must be loaded by now.
             鳞甲.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("龟甲").GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon;
             鳞甲.AddComponent<BCCXAS>();
@@ -633,13 +633,13 @@ namespace LANTEVEL
         /// Builds one faction unit from its display name and returns it. Unknown names return null.
         /// Each call creates a new blueprint, so calling it twice for a name makes two units.
         /// </summary>
-        public static UnitBlueprint XZPKA(string name)
+        public static UnitBlueprint BuildUnit(string name)
         {
 
 
 
             if (name == "邪灵术士") {
-                // Every unit goes into the bundled faction "星怒帝国". XLMasd later sorts that
+                // Every unit goes into the bundled faction "星怒帝国". BuildRoster later sorts that
                 // faction's list.
                 UnitBlueprint 巨刃术士 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
                 巨刃术士.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit3");
@@ -702,7 +702,7 @@ namespace LANTEVEL
                 UnitBlueprint 摩托骑手 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
                 // The rider blueprint is built first, so it can be attached as the only rider
                 // below.
-                UnitBlueprint 摩托骑手骑士 = XZLPALS("摩托骑手");
+                UnitBlueprint 摩托骑手骑士 = BuildRider("摩托骑手");
                 摩托骑手骑士.attackSpeedMultiplier = .5f;
                 // Riders is set through SetField, so this relies on the game's field name staying
                 // "Riders".
@@ -730,7 +730,7 @@ namespace LANTEVEL
 
             if (name == "巨型机娘") {
                 UnitBlueprint 巨型机娘 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                UnitBlueprint 巨型机娘骑士 = XZLPALS("巨型机娘");
+                UnitBlueprint 巨型机娘骑士 = BuildRider("巨型机娘");
                 // The rider attacks at a quarter of normal speed, while the mount attacks at 1.3
                 // times.
                 巨型机娘骑士.attackSpeedMultiplier = .25f;
@@ -1021,7 +1021,7 @@ namespace LANTEVEL
                 吧友.VocalPathData.Effect = "Club";
                 吧友.VocalPathData.EffectPitch = 1f;
                 吧友.VocalPathData.EffectVolume = 1f;
-                // This body is "蜥蜴人", which got the extra XZLKSDW component in XCPKPAS.
+                // This body is "蜥蜴人", which got the extra XZLKSDW component in EditAsset.
                 吧友.UnitBase = ((GameObject)BDic.keys["bases"]["蜥蜴人"]);
                 吧友.LeftWeapon = ((GameObject)BDic.keys["weapons"]["Aztec_Shield_02"]);
                 吧友.RightWeapon = ((GameObject)BDic.keys["weapons"]["Aztec_Sword_02"]);
@@ -1089,19 +1089,19 @@ namespace LANTEVEL
         /// <summary>
         /// 声明而已 
         /// </summary>
-        public static void XLMasd()
+        public static void BuildRoster()
         {
             // The build order does not matter, because the sort below sets the final order.
-            XZPKA("杂鱼兔");
-            XZPKA("吧友");
-            XZPKA("邪灵术士");
-            XZPKA("摩托骑手");
-            XZPKA("护士女仆");
-            XZPKA("咕杀骑士");
-            XZPKA("猫娘杂鱼");
-            XZPKA("巨型机娘");
-            XZPKA("“艺术既是暴炸”");
-            XZPKA("小白兔");
+            BuildUnit("杂鱼兔");
+            BuildUnit("吧友");
+            BuildUnit("邪灵术士");
+            BuildUnit("摩托骑手");
+            BuildUnit("护士女仆");
+            BuildUnit("咕杀骑士");
+            BuildUnit("猫娘杂鱼");
+            BuildUnit("巨型机娘");
+            BuildUnit("“艺术既是暴炸”");
+            BuildUnit("小白兔");
             List<UnitBlueprint> us = new List<UnitBlueprint>();
             // The faction's Units array already holds the units created above. It is copied into a
             // list so it can be sorted.
@@ -1123,7 +1123,7 @@ namespace LANTEVEL
         /// Builds the rider blueprint for a mounted unit. It is created with no faction, so it only
         /// appears as a rider. Unknown names return null.
         /// </summary>
-        public static UnitBlueprint XZLPALS(string name)
+        public static UnitBlueprint BuildRider(string name)
         {
 
 
@@ -1204,7 +1204,7 @@ namespace LANTEVEL
         /// Every five seconds, reapplies the owning unit's team colour to each TeamColor below this
         /// object.
         /// </summary>
-        public class CXVVPJJM : MonoBehaviour
+        public class TeamColorRefresh : MonoBehaviour
         {
             /// <summary>
             /// C is a countdown in seconds. It starts at 0, so the first Update already reapplies

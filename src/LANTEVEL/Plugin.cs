@@ -25,7 +25,7 @@ using DM;
 namespace LANTEVEL
 {
     [BepInPlugin("Boom", "exmod.cc.boom", "0.0.1")]
-    internal class NXZCVXZV : BaseUnityPlugin
+    internal class Plugin : BaseUnityPlugin
     {
         private void Awake() => StartCoroutine("call");
         private IEnumerator call()
@@ -36,12 +36,12 @@ namespace LANTEVEL
             yield return new WaitUntil(() => FindObjectOfType<ServiceLocator>() != null);
             yield return new WaitUntil(() => ServiceLocator.GetService<ISaveLoaderService>() != null);
             SLMALoader.GetInstance();
-            SDFAFE.UXFASFX(DM.ContentDatabase.Instance().LandfallContentDatabase);
-            // Patches are applied only after the content database has been handed to SDFAFE.
-            new Harmony(SDFAFE.modname).PatchAll();
-            UnityEngine.Debug.Log("Loaded " + SDFAFE.modname + " Successfully");
-            UnityEngine.Debug.Log(SDFAFE.modname + "is made by ExampleStudio");
-            UnityEngine.Debug.Log(SDFAFE.modder + "wished you a pleasant trip");
+            BoomMod.Load(DM.ContentDatabase.Instance().LandfallContentDatabase);
+            // Patches are applied only after the content database has been handed to BoomMod.
+            new Harmony(BoomMod.modname).PatchAll();
+            UnityEngine.Debug.Log("Loaded " + BoomMod.modname + " Successfully");
+            UnityEngine.Debug.Log(BoomMod.modname + "is made by ExampleStudio");
+            UnityEngine.Debug.Log(BoomMod.modder + "wished you a pleasant trip");
         }
     }
 }

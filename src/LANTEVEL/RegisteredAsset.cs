@@ -7,7 +7,7 @@ namespace LANTEVEL
     /// <summary>
     /// Holds an id and a name set through Init.
     /// </summary>
-    public class BAAVBD : MonoBehaviour
+    public class RegisteredAsset : MonoBehaviour
     {
         public int id;
 

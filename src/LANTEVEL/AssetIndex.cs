@@ -1,6 +1,6 @@
 namespace LANTEVEL
 {
-    public class GRHRs : UnityEngine.MonoBehaviour
+    public class AssetIndex : UnityEngine.MonoBehaviour
 
     {
         /// <summary>
