@@ -30,7 +30,7 @@ foreach (Transform secret in GameObject.Find("Core").GetComponentsInChildren<Tra
     Console.WriteLine("secret " + secret.name + " wears " + secret.GetComponent<MeshRenderer>().materials[0].name);
 
 Console.WriteLine("\n== Secret lock");
-LANTEVEL.MFDGFDS.ASAAAMLX.LoadAssets(AssetBundle.LoadFromStream(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+LANTEVEL.ModAssets.SceneFirstSecrets.LoadAssets(AssetBundle.LoadFromStream(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
     "AssetBundle secrets\nGameObject Secret_Pirate#锁着的炮 | SecretUnlock\nGameObject Secret_Pirate#开着的炮 | SecretUnlock\n"))));
 Host.Save.unlockedKeys.Add("开着的炮");
 SceneManager.LoadScene("UnitCreator_GamepadUI");

@@ -193,8 +193,8 @@ namespace LANTEVEL
             // This edits the prefab stored in the bundle, not a copy. Every later load of "剑士召唤"
             // from the bundle sees the squire blueprint. That is why the assignment comes before
             // objecttospawn takes the same asset.
-            MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("剑士召唤").GetComponentInChildren<UnitSpawner>().unitBlueprint = (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_MEDIEVAL_SQUIRE"];
-            剑士召唤.objecttospawn = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("剑士召唤");
+            ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("剑士召唤").GetComponentInChildren<UnitSpawner>().unitBlueprint = (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_MEDIEVAL_SQUIRE"];
+            剑士召唤.objecttospawn = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("剑士召唤");
 
             剑士召唤.gameObject.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = (Sprite)SLMALoader.SDic["sprites"]["Charge_Knight1"];
             // Destroy is deferred to the end of the frame. For the rest of this method, the old
@@ -209,8 +209,8 @@ namespace LANTEVEL
             骷髅召唤.distance = 3;
             // This is the same pattern as the squire summon: the bundle prefab is changed in place
             // to spawn the skeleton warrior blueprint.
-            MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("骷髅召唤").GetComponentInChildren<UnitSpawner>().unitBlueprint = (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_HALLOWEEN_SKELETONWARRIOR"];
-            骷髅召唤.objecttospawn = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("骷髅召唤");
+            ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("骷髅召唤").GetComponentInChildren<UnitSpawner>().unitBlueprint = (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_HALLOWEEN_SKELETONWARRIOR"];
+            骷髅召唤.objecttospawn = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("骷髅召唤");
 
             骷髅召唤.gameObject.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = (Sprite)SLMALoader.SDic["sprites"]["Fear_Skeleton1"];
             UnityEngine.Object.Destroy(骷髅召唤.gameObject.GetComponent<DodgeMove>());
@@ -222,7 +222,7 @@ namespace LANTEVEL
 
             // The stun effect is taken from the bundle asset "E_眩晕". If that asset has no
             // UnitEffectBase in its children, unitEffect becomes null.
-            眩晕攻击.AddComponent<ASKAFMVs>().unitEffect = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponentInChildren<UnitEffectBase>();
+            眩晕攻击.AddComponent<ASKAFMVs>().unitEffect = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponentInChildren<UnitEffectBase>();
             眩晕攻击.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
             // pairs maps a VoiceBundle name to its object. The unit definitions index it directly,
@@ -244,7 +244,7 @@ namespace LANTEVEL
 
             // Each bundled faction goes into the helper table and also into the asset loader's
             // private non-streamable table. This lets the game resolve the faction by GUID.
-            foreach (Faction faction in MFDGFDS.GetAssetBundle("base").LoadAllAssets<Faction>())
+            foreach (Faction faction in ModAssets.GetAssetBundle("base").LoadAllAssets<Faction>())
             {
                 var dic = HelpLibrary.m_factions;
                 // Dictionary.Add throws if the GUID is already present. If this method runs a
@@ -378,20 +378,20 @@ namespace LANTEVEL
                 AssetBundle bundle = AssetBundle.LoadFromStream(stream);
                 // The bundle is registered as "base" before any LoadAsset call. Every later
                 // GetAssetBundle("base") depends on this line.
-                MFDGFDS.AddAssetBundle("base", bundle);
-                MFDGFDS.APOOW.LoadAssets(bundle);
+                ModAssets.AddAssetBundle("base", bundle);
+                ModAssets.NameFirstSecrets.LoadAssets(bundle);
             }//作者资源包 -- 贴图
-            foreach (UnityEngine.Object o in MFDGFDS.GetAssetBundle("base").LoadAllAssets<UnityEngine.Object>())
+            foreach (UnityEngine.Object o in ModAssets.GetAssetBundle("base").LoadAllAssets<UnityEngine.Object>())
             {
-                MFDGFDS.ALMJKZ.Debug.LogWarning("load:" + o);
+                ModAssets.DevMode.Debug.LogWarning("load:" + o);
             }
             // The developer faction is created only in dev mode, so normal players never see it.
-            if (MFDGFDS.Dev_mode)
+            if (ModAssets.Dev_mode)
             {
                 SLMATool.CreateFaction("Dev_Faction", null, null, -98);
             }
             //加载Mod给予的武器、饰品、个人招式、单位基础
-            foreach (GameObject obj in MFDGFDS.GetAssetBundle("base").LoadAllAssets<GameObject>())
+            foreach (GameObject obj in ModAssets.GetAssetBundle("base").LoadAllAssets<GameObject>())
             {
                 // A weapon is registered only when its GUID is not already in the weapon table.
                 // Loading the same bundle twice then skips it, instead of throwing on Add.
@@ -399,7 +399,7 @@ namespace LANTEVEL
                 {
                     GameObject aa = obj.gameObject;
                     weapons.Add(aa);
-                    MFDGFDS.ALMJKZ.Debug.LogError("Weapon:" + aa.name);
+                    ModAssets.DevMode.Debug.LogError("Weapon:" + aa.name);
                     // The weapon's index in the weapons list serves as its id. Other asset kinds
                     // use fixed negative markers: -1 for unit bases, -2 for props, -3 for moves.
                     aa.AddComponent<RegisteredAsset>().Init(weapons.IndexOf(aa), aa.name);
@@ -420,7 +420,7 @@ namespace LANTEVEL
                 if (obj.GetComponent<PropItem>() && (!HelpLibrary.m_characterProps.ContainsKey(obj.GetComponent<PropItem>().Entity.GUID)))
                 {
                     GameObject props = obj.gameObject;
-                    MFDGFDS.ALMJKZ.Debug.LogError("Prop:" + props.name);
+                    ModAssets.DevMode.Debug.LogError("Prop:" + props.name);
                     props.AddComponent<RegisteredAsset>().Init(-2, props.name);
                     EditAsset(props.GetComponent<RegisteredAsset>());
                     Dictionary<DatabaseID, GameObject> dic = HelpLibrary.m_characterProps;
@@ -445,7 +445,7 @@ namespace LANTEVEL
                         UnitBlueprint 道具展示 = SLMATool.CreateUnit(obj.name + " ShowUnit", null, (Faction)SLMATool.SLMADic["ShowProps"], null);
                         道具展示.health = 1000f;
                         道具展示.m_props = new GameObject[] { obj };
-                        道具展示.UnitBase = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("改造比例");
+                        道具展示.UnitBase = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("改造比例");
 
 
                         obj.AddComponent<KLKOPsaad>();
@@ -458,7 +458,7 @@ namespace LANTEVEL
                 if (obj.GetComponent<SpecialAbility>() && (!HelpLibrary.m_combatMoves.ContainsKey(obj.GetComponent<SpecialAbility>().Entity.GUID)))
                 {
                     GameObject move = obj.gameObject;
-                    MFDGFDS.ALMJKZ.Debug.LogError("Moves:" + move.name);
+                    ModAssets.DevMode.Debug.LogError("Moves:" + move.name);
                     move.AddComponent<RegisteredAsset>().Init(-3, move.name);
                     EditAsset(move.GetComponent<RegisteredAsset>());
                     Dictionary<DatabaseID, GameObject> dic = HelpLibrary.m_combatMoves;
@@ -490,14 +490,14 @@ namespace LANTEVEL
                     }
 
                 }
-                // Unit bodies are also added to SAMLZ.bases. This list is separate from the GUID
+                // Unit bodies are also added to CustomBases.bases. This list is separate from the GUID
                 // tables below.
                 if (obj.GetComponent<Unit>() && (!HelpLibrary.m_unitBases.ContainsKey(obj.GetComponent<Unit>().Entity.GUID)))
                 {
                     GameObject bases = obj.gameObject;
-                    MFDGFDS.SAMLZ.bases.Add(obj.GetComponent<Unit>());
+                    ModAssets.CustomBases.bases.Add(obj.GetComponent<Unit>());
                     bases.AddComponent<RegisteredAsset>().Init(-1, bases.name);
-                    MFDGFDS.ALMJKZ.Debug.LogError("Unit:" + bases.name);
+                    ModAssets.DevMode.Debug.LogError("Unit:" + bases.name);
                     EditAsset(bases.GetComponent<RegisteredAsset>());
                     // A body whose TeamColor has no red material takes the Humanoid body's team
                     // colour set. Without it, the body would have no team tint.
@@ -549,7 +549,7 @@ namespace LANTEVEL
 
 
             //载入Mod给予的音效
-            foreach (SoundBank s in MFDGFDS.GetAssetBundle("base").LoadAllAssets<SoundBank>())
+            foreach (SoundBank s in ModAssets.GetAssetBundle("base").LoadAllAssets<SoundBank>())
             {
                 // Every category of every bundled bank is appended to the game's single sound
                 // bank. Duplicates are not checked, so running this again adds the categories a
@@ -620,14 +620,14 @@ namespace LANTEVEL
             丧尸攻击.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             GameObject 鳞甲 = SLMA.UPool.MyPool.AddObject("鳞甲", template, true, HideFlags.DontSave, null, 2335162, true);
             // The icon is taken from the bundled "龟甲" move, so that asset must be loaded by now.
-            鳞甲.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("龟甲").GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon;
+            鳞甲.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("龟甲").GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon;
             鳞甲.AddComponent<BCCXAS>();
             鳞甲.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
 
             // This modifies the bundle asset itself. The XCXVCZXVS component's gameObject field is
             // pointed at the "觉醒特效" effect.
-            MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("兵种觉醒").AddComponent<XCXVCZXVS>().gameObject= MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("觉醒特效");
+            ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("兵种觉醒").AddComponent<XCXVCZXVS>().gameObject= ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("觉醒特效");
         }
         /// <summary>
         /// Builds one faction unit from its display name and returns it. Unknown names return null.
@@ -641,8 +641,8 @@ namespace LANTEVEL
             if (name == "邪灵术士") {
                 // Every unit goes into the bundled faction "星怒帝国". BuildRoster later sorts that
                 // faction's list.
-                UnitBlueprint 巨刃术士 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                巨刃术士.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit3");
+                UnitBlueprint 巨刃术士 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                巨刃术士.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit3");
                 巨刃术士.health = 160;
                 巨刃术士.forceCost = 1100;
                 巨刃术士.sizeMultiplier = 1.06f;
@@ -699,7 +699,7 @@ namespace LANTEVEL
                 return 巨刃术士;
             }
             if (name == "摩托骑手") {
-                UnitBlueprint 摩托骑手 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                UnitBlueprint 摩托骑手 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
                 // The rider blueprint is built first, so it can be attached as the only rider
                 // below.
                 UnitBlueprint 摩托骑手骑士 = BuildRider("摩托骑手");
@@ -707,7 +707,7 @@ namespace LANTEVEL
                 // Riders is set through SetField, so this relies on the game's field name staying
                 // "Riders".
                 摩托骑手.SetField("Riders", new UnitBlueprint[] { 摩托骑手骑士 });
-                摩托骑手.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit4");
+                摩托骑手.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit4");
                 摩托骑手.health = 120;
                 摩托骑手.forceCost = 240;
                 摩托骑手.sizeMultiplier = 1f;
@@ -729,14 +729,14 @@ namespace LANTEVEL
             }
 
             if (name == "巨型机娘") {
-                UnitBlueprint 巨型机娘 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                UnitBlueprint 巨型机娘 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
                 UnitBlueprint 巨型机娘骑士 = BuildRider("巨型机娘");
                 // The rider attacks at a quarter of normal speed, while the mount attacks at 1.3
                 // times.
                 巨型机娘骑士.attackSpeedMultiplier = .25f;
                 巨型机娘.attackSpeedMultiplier = 1.3f;
                 巨型机娘.SetField("Riders", new UnitBlueprint[] { 巨型机娘骑士 });
-                巨型机娘.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit9");
+                巨型机娘.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit9");
                 // The unlock key ties this unit to "Boom##Unit2". The other gated units use Unit1
                 // and Unit3.
                 巨型机娘.Entity.SetUnlockKey("Boom##Unit2");
@@ -779,8 +779,8 @@ namespace LANTEVEL
             }
 
             if (name == "“艺术既是暴炸”") {
-                UnitBlueprint YSJSBZ = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                YSJSBZ.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit10");
+                UnitBlueprint YSJSBZ = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                YSJSBZ.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit10");
                 YSJSBZ.Entity.SetUnlockKey("Boom##Unit3");
                 YSJSBZ.health = 1000;
                 YSJSBZ.forceCost = 10000;
@@ -815,8 +815,8 @@ namespace LANTEVEL
                 return YSJSBZ;
             }
             if (name == "小白兔") {
-                UnitBlueprint 小白兔 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                小白兔.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit8");
+                UnitBlueprint 小白兔 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                小白兔.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit8");
                 小白兔.Entity.SetUnlockKey("Boom##Unit1");
                 小白兔.health = 16;
                 小白兔.forceCost = 660;
@@ -859,8 +859,8 @@ namespace LANTEVEL
             }
 
             if (name == "猫娘杂鱼") {
-                UnitBlueprint 喵 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                喵.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit7");
+                UnitBlueprint 喵 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                喵.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit7");
                 喵.health = 40;
                 喵.forceCost = 180;
                 喵.sizeMultiplier = 1.1f;
@@ -905,8 +905,8 @@ namespace LANTEVEL
                 return 喵;
             }
             if (name == "咕杀骑士") {
-                UnitBlueprint 蝈蝈骑士 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                蝈蝈骑士.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit6");
+                UnitBlueprint 蝈蝈骑士 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                蝈蝈骑士.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit6");
                 蝈蝈骑士.health = 15;
                 蝈蝈骑士.forceCost = 800;
                 蝈蝈骑士.sizeMultiplier = 1.15f;
@@ -954,8 +954,8 @@ namespace LANTEVEL
             }
 
             if (name == "护士女仆") {
-                UnitBlueprint 护士女仆 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                护士女仆.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit5");
+                UnitBlueprint 护士女仆 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                护士女仆.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit5");
                 护士女仆.health = 40f;
                 // The u suffix only makes the literal unsigned. The value stays 520.
                 护士女仆.forceCost = 520u;
@@ -1004,8 +1004,8 @@ namespace LANTEVEL
                 return 护士女仆;
             }
             if (name == "吧友") {
-                UnitBlueprint 吧友 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                吧友.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit2");
+                UnitBlueprint 吧友 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                吧友.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit2");
                 吧友.health = 90;
                 吧友.forceCost = 110;
                 吧友.sizeMultiplier = 1.12f;
@@ -1042,8 +1042,8 @@ namespace LANTEVEL
 
             if (name == "杂鱼兔")
             {
-                UnitBlueprint 杂鱼兔 = SLMATool.CreateUnit(name, null, MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
-                杂鱼兔.Entity.SpriteIcon = MFDGFDS.GetAssetBundle("base").LoadAsset<Sprite>("Unit1");
+                UnitBlueprint 杂鱼兔 = SLMATool.CreateUnit(name, null, ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国"), null);
+                杂鱼兔.Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<Sprite>("Unit1");
                 杂鱼兔.health = 19.5f;
                 杂鱼兔.forceCost = 70;
                 杂鱼兔.sizeMultiplier = 1.1f;
@@ -1105,7 +1105,7 @@ namespace LANTEVEL
             List<UnitBlueprint> us = new List<UnitBlueprint>();
             // The faction's Units array already holds the units created above. It is copied into a
             // list so it can be sorted.
-            foreach (UnitBlueprint q in MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国").Units)
+            foreach (UnitBlueprint q in ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国").Units)
             {
                 us.Add(q);
             }
@@ -1116,7 +1116,7 @@ namespace LANTEVEL
                 return unit1.forceCost.CompareTo(unit2.forceCost);
             });
             // The sorted array replaces the faction's list on the bundle asset.
-            MFDGFDS.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国").Units = us.ToArray();
+            ModAssets.GetAssetBundle("base").LoadAsset<Faction>("星怒帝国").Units = us.ToArray();
         }
 
         /// <summary>

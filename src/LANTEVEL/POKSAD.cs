@@ -33,7 +33,7 @@ namespace LANTEVEL
             // other scene name skips this block.
             if (scene.name == "UnitCreator_GamepadUI")
             {
-                foreach (GameObject asset in MFDGFDS.GetAssetBundle("base").LoadAllAssets<GameObject>())
+                foreach (GameObject asset in ModAssets.GetAssetBundle("base").LoadAllAssets<GameObject>())
                 {
                     // Bundle assets without a PropItem are left alone; matching ones are flagged
                     // so the editor never lists them.
@@ -53,7 +53,7 @@ namespace LANTEVEL
                 // object of this scene.
                 UnitEditorManager component1 = soregesi6.Find(predicate).GetComponent<UnitEditorManager>();
                 List<UnitEditorManager.UnitBaseWrapper> list2 = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>((IEnumerable<UnitEditorManager.UnitBaseWrapper>)component1.UnitBases);
-                foreach (Unit unit in MFDGFDS.SAMLZ.bases)
+                foreach (Unit unit in ModAssets.CustomBases.bases)
                 {
                     // Each custom base is cloned from the CustomWobbler blueprint and named after
                     // its entity, so two bases with the same entity name produce the same unit
@@ -68,10 +68,10 @@ namespace LANTEVEL
             }
             // This check is separate from the unit creator check, so a scene can match both and
             // receive both sets of changes.
-            if (MFDGFDS.APOOW.scences.Contains(scene.name))
+            if (ModAssets.NameFirstSecrets.scences.Contains(scene.name))
             {
                 GameObject game = new GameObject("Core");
-                foreach (GameObject gameObject in MFDGFDS.APOOW.secrets[scene.name])
+                foreach (GameObject gameObject in ModAssets.NameFirstSecrets.secrets[scene.name])
                 {
                     GameObject obj = UnityEngine.Object.Instantiate(gameObject, game.transform);
                     // Objects whose name contains Unlock3 borrow the materials of the pirate bomb
@@ -94,7 +94,7 @@ namespace LANTEVEL
             yield return new WaitUntil(() => UnityEngine.Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>().Length > 1);
             // Without any secret unlocks there is nothing to lock, so no cells get the locking
             // component.
-            if (!(MFDGFDS.ASAAAMLX.unlocks.Count == 0))
+            if (!(ModAssets.SceneFirstSecrets.unlocks.Count == 0))
             {
                 foreach (UnitEditorWeaponCell ut in UnityEngine.Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>())
                 {
@@ -139,9 +139,9 @@ namespace LANTEVEL
                 if (texts == null)
                 {
                     texts = new List<string>();
-                    foreach (SecretUnlock secretUnlock in MFDGFDS.ASAAAMLX.unlocks)
+                    foreach (SecretUnlock secretUnlock in ModAssets.SceneFirstSecrets.unlocks)
                     {
-                        MFDGFDS.ALMJKZ.Debug.LogWarning((secretUnlock.gameObject).name);
+                        ModAssets.DevMode.Debug.LogWarning((secretUnlock.gameObject).name);
                         texts.Add((secretUnlock.gameObject).name);
 
                     }

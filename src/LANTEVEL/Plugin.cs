@@ -18,7 +18,7 @@ using FhpSLib.PoolingLib;
 using Landfall.TABS.UnitEditor;
 using System.Security.Policy;
 
-using static LANTEVEL.MFDGFDS;
+using static LANTEVEL.ModAssets;
 using Landfall.TABS.GameState;
 using DM;
 

@@ -15,17 +15,17 @@ public class LibraryTests
     public void BundlePoolKeepsBundlesByName()
     {
         AssetBundle first = Bundle("pool"), second = Bundle("pool");
-        MFDGFDS.AddAssetBundle(null, first);
-        MFDGFDS.AddAssetBundle("pool-null", null);
-        Assert.Null(MFDGFDS.GetAssetBundle("pool-null"));
-        Assert.Null(MFDGFDS.GetAssetBundle(null));
-        Assert.Null(MFDGFDS.GetAssetBundle("pool"));
+        ModAssets.AddAssetBundle(null, first);
+        ModAssets.AddAssetBundle("pool-null", null);
+        Assert.Null(ModAssets.GetAssetBundle("pool-null"));
+        Assert.Null(ModAssets.GetAssetBundle(null));
+        Assert.Null(ModAssets.GetAssetBundle("pool"));
 
-        MFDGFDS.AddAssetBundle("pool", first);
-        MFDGFDS.AddAssetBundle("pool", second);
-        Assert.Same(first, MFDGFDS.GetAssetBundle("pool"));
-        Assert.Same(second, MFDGFDS.GetAssetBundle("pool-"));
-        Assert.Equal("Icon", MFDGFDS.GetAssetBundle("pool-").LoadAsset<Sprite>("Icon").name);
+        ModAssets.AddAssetBundle("pool", first);
+        ModAssets.AddAssetBundle("pool", second);
+        Assert.Same(first, ModAssets.GetAssetBundle("pool"));
+        Assert.Same(second, ModAssets.GetAssetBundle("pool-"));
+        Assert.Equal("Icon", ModAssets.GetAssetBundle("pool-").LoadAsset<Sprite>("Icon").name);
     }
 
     [Fact]
@@ -57,18 +57,18 @@ public class LibraryTests
     {
         try
         {
-            MFDGFDS.Dev_mode = true;
-            MFDGFDS.ALMJKZ.Debug.Log("dev log");
-            MFDGFDS.ALMJKZ.Debug.LogWarning("dev warning");
-            MFDGFDS.ALMJKZ.Debug.LogError("dev error");
-            MFDGFDS.Dev_mode = false;
-            MFDGFDS.ALMJKZ.Debug.Log("quiet log");
-            MFDGFDS.ALMJKZ.Debug.LogWarning("quiet warning");
-            MFDGFDS.ALMJKZ.Debug.LogError("quiet error");
+            ModAssets.Dev_mode = true;
+            ModAssets.DevMode.Debug.Log("dev log");
+            ModAssets.DevMode.Debug.LogWarning("dev warning");
+            ModAssets.DevMode.Debug.LogError("dev error");
+            ModAssets.Dev_mode = false;
+            ModAssets.DevMode.Debug.Log("quiet log");
+            ModAssets.DevMode.Debug.LogWarning("quiet warning");
+            ModAssets.DevMode.Debug.LogError("quiet error");
         }
         finally
         {
-            MFDGFDS.Dev_mode = true;
+            ModAssets.Dev_mode = true;
         }
         Assert.Contains("dev log", EngineHost.Log);
         Assert.Contains("[Warning] dev warning", EngineHost.Log);

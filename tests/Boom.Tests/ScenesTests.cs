@@ -28,15 +28,15 @@ public class ScenesTests
     /// and an ordinary scene.</summary>
     static void KeepingSecrets(Action body)
     {
-        var a = (MFDGFDS.APOOW.unlocks, MFDGFDS.APOOW.scences, MFDGFDS.APOOW.secrets);
-        var b = (MFDGFDS.ASAAAMLX.unlocks, MFDGFDS.ASAAAMLX.scences, MFDGFDS.ASAAAMLX.secrets);
-        (MFDGFDS.APOOW.unlocks, MFDGFDS.APOOW.scences, MFDGFDS.APOOW.secrets) = (a.unlocks.ToList(), a.scences.ToList(), new Dictionary<string, GameObject[]>(a.secrets));
-        (MFDGFDS.ASAAAMLX.unlocks, MFDGFDS.ASAAAMLX.scences, MFDGFDS.ASAAAMLX.secrets) = (b.unlocks.ToList(), b.scences.ToList(), new Dictionary<string, GameObject[]>(b.secrets));
+        var a = (ModAssets.NameFirstSecrets.unlocks, ModAssets.NameFirstSecrets.scences, ModAssets.NameFirstSecrets.secrets);
+        var b = (ModAssets.SceneFirstSecrets.unlocks, ModAssets.SceneFirstSecrets.scences, ModAssets.SceneFirstSecrets.secrets);
+        (ModAssets.NameFirstSecrets.unlocks, ModAssets.NameFirstSecrets.scences, ModAssets.NameFirstSecrets.secrets) = (a.unlocks.ToList(), a.scences.ToList(), new Dictionary<string, GameObject[]>(a.secrets));
+        (ModAssets.SceneFirstSecrets.unlocks, ModAssets.SceneFirstSecrets.scences, ModAssets.SceneFirstSecrets.secrets) = (b.unlocks.ToList(), b.scences.ToList(), new Dictionary<string, GameObject[]>(b.secrets));
         try { body(); }
         finally
         {
-            (MFDGFDS.APOOW.unlocks, MFDGFDS.APOOW.scences, MFDGFDS.APOOW.secrets) = a;
-            (MFDGFDS.ASAAAMLX.unlocks, MFDGFDS.ASAAAMLX.scences, MFDGFDS.ASAAAMLX.secrets) = b;
+            (ModAssets.NameFirstSecrets.unlocks, ModAssets.NameFirstSecrets.scences, ModAssets.NameFirstSecrets.secrets) = a;
+            (ModAssets.SceneFirstSecrets.unlocks, ModAssets.SceneFirstSecrets.scences, ModAssets.SceneFirstSecrets.secrets) = b;
             SceneManager.LoadScene("Main");
         }
     }
@@ -44,7 +44,7 @@ public class ScenesTests
     [Fact]
     public void SecretsComeWithTheirSceneOnly() => KeepingSecrets(() =>
     {
-        GameObject[] secrets = MFDGFDS.APOOW.secrets["Secret_Pirate"];
+        GameObject[] secrets = ModAssets.NameFirstSecrets.secrets["Secret_Pirate"];
         Assert.Equal(new[] { "星怒秘宝_Unlock1", "星怒炸弹_Unlock3" }, secrets.Select(s => s.name));
         SceneManager.LoadScene("Secret_Pirate");
         GameObject core = GameObject.Find("Core");
@@ -59,23 +59,23 @@ public class ScenesTests
         SceneManager.LoadScene("Battle");
         Assert.Null(GameObject.Find("Core"));
 
-        MFDGFDS.ASAAAMLX.LoadAssets(Bundle("GameObject Secret_Pirate#炮一 | SecretUnlock\nGameObject 无名 | MeshRenderer\nGameObject Boss#炮三 | SecretUnlock\nGameObject Secret_Pirate#炮二 | SecretUnlock\n"));
-        Assert.Equal(new[] { "炮一", "炮二" }, MFDGFDS.ASAAAMLX.secrets["Secret_Pirate"].Select(s => s.name));
-        Assert.Equal(new[] { "Secret_Pirate", "Boss" }, MFDGFDS.ASAAAMLX.scences);
-        Assert.Equal(new[] { "炮一", "炮三", "炮二" }, MFDGFDS.ASAAAMLX.unlocks.Select(u => u.name));
-        Assert.Same(secrets, MFDGFDS.APOOW.secrets["Secret_Pirate"]);
+        ModAssets.SceneFirstSecrets.LoadAssets(Bundle("GameObject Secret_Pirate#炮一 | SecretUnlock\nGameObject 无名 | MeshRenderer\nGameObject Boss#炮三 | SecretUnlock\nGameObject Secret_Pirate#炮二 | SecretUnlock\n"));
+        Assert.Equal(new[] { "炮一", "炮二" }, ModAssets.SceneFirstSecrets.secrets["Secret_Pirate"].Select(s => s.name));
+        Assert.Equal(new[] { "Secret_Pirate", "Boss" }, ModAssets.SceneFirstSecrets.scences);
+        Assert.Equal(new[] { "炮一", "炮三", "炮二" }, ModAssets.SceneFirstSecrets.unlocks.Select(u => u.name));
+        Assert.Same(secrets, ModAssets.NameFirstSecrets.secrets["Secret_Pirate"]);
     });
 
     [Fact]
     public void SecretNamesNeedTwoPartsAndUnlock3NeedsTheBombCannon() => KeepingSecrets(() =>
     {
-        Assert.Throws<IndexOutOfRangeException>(() => MFDGFDS.APOOW.LoadAssets(Bundle("GameObject 秘宝 | SecretUnlock\n")));
-        Assert.Throws<IndexOutOfRangeException>(() => MFDGFDS.APOOW.LoadAssets(Bundle("GameObject #Secret_Pirate | SecretUnlock\n")));
+        Assert.Throws<IndexOutOfRangeException>(() => ModAssets.NameFirstSecrets.LoadAssets(Bundle("GameObject 秘宝 | SecretUnlock\n")));
+        Assert.Throws<IndexOutOfRangeException>(() => ModAssets.NameFirstSecrets.LoadAssets(Bundle("GameObject #Secret_Pirate | SecretUnlock\n")));
 
-        GameObject[] before = MFDGFDS.APOOW.secrets["Secret_Pirate"];
-        MFDGFDS.APOOW.LoadAssets(Bundle("GameObject 新秘宝#Secret_Pirate | SecretUnlock\nGameObject 空_Unlock3#空岛 | SecretUnlock MeshRenderer\n"));
-        Assert.Equal(before.Append(MFDGFDS.APOOW.unlocks[^2].gameObject), MFDGFDS.APOOW.secrets["Secret_Pirate"]);
-        Assert.Equal(1, MFDGFDS.APOOW.scences.Count(s => s == "Secret_Pirate"));
+        GameObject[] before = ModAssets.NameFirstSecrets.secrets["Secret_Pirate"];
+        ModAssets.NameFirstSecrets.LoadAssets(Bundle("GameObject 新秘宝#Secret_Pirate | SecretUnlock\nGameObject 空_Unlock3#空岛 | SecretUnlock MeshRenderer\n"));
+        Assert.Equal(before.Append(ModAssets.NameFirstSecrets.unlocks[^2].gameObject), ModAssets.NameFirstSecrets.secrets["Secret_Pirate"]);
+        Assert.Equal(1, ModAssets.NameFirstSecrets.scences.Count(s => s == "Secret_Pirate"));
         Assert.Throws<NullReferenceException>(() => SceneManager.LoadScene("空岛"));
     });
 
@@ -86,7 +86,7 @@ public class ScenesTests
         SceneManager.LoadScene("UnitCreator_GamepadUI");
         Assert.Same(holder, Object.FindObjectOfType<POKSAD>());
 
-        List<Unit> bases = MFDGFDS.SAMLZ.bases;
+        List<Unit> bases = ModAssets.CustomBases.bases;
         string[] game = HelpLibrary.m_unitBases.Values.Select(g => g.GetComponent<Unit>()).Except(bases).Select(u => u.Entity.Name).ToArray();
         UnitEditorManager.UnitBaseWrapper[] wrappers = Object.FindObjectOfType<UnitEditorManager>().UnitBases;
         Assert.Equal(game.Concat(bases.Select(u => u.Entity.Name)), wrappers.Select(w => w.BaseDisplayName));
@@ -100,7 +100,7 @@ public class ScenesTests
         }
         Assert.Equal("Humanoid", wobbler.UnitBase.name);
 
-        PropItem[] bundleProps = MFDGFDS.GetAssetBundle("base").LoadAllAssets<PropItem>();
+        PropItem[] bundleProps = ModAssets.GetAssetBundle("base").LoadAllAssets<PropItem>();
         Assert.NotEmpty(bundleProps);
         Assert.All(bundleProps, p => Assert.False((bool)p.GetField("m_showInEditor")));
         Assert.True((bool)Resources.FindObjectsOfTypeAll<PropItem>().First(p => p.name == "misc_choker001").GetField("m_showInEditor"));
@@ -110,13 +110,13 @@ public class ScenesTests
     public void SecretCellsStayLockedUntilTheSaveUnlocksThem() => KeepingSecrets(() =>
     {
         UnitEditorWeaponCell[] Cells() => Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>();
-        MFDGFDS.ASAAAMLX.unlocks.Clear();
+        ModAssets.SceneFirstSecrets.unlocks.Clear();
         SceneManager.LoadScene("UnitCreator_GamepadUI");
         EngineHost.Step();
         Assert.True(Cells().Length > 1);
         Assert.All(Cells(), c => Assert.Null(c.GetComponent<POKSAD.CXVASD>()));
 
-        MFDGFDS.ASAAAMLX.LoadAssets(Bundle("GameObject Secret_Pirate#锁着的炮 | SecretUnlock\nGameObject Secret_Pirate#开着的炮 | SecretUnlock\n"));
+        ModAssets.SceneFirstSecrets.LoadAssets(Bundle("GameObject Secret_Pirate#锁着的炮 | SecretUnlock\nGameObject Secret_Pirate#开着的炮 | SecretUnlock\n"));
         POKSAD.CXVASD.texts = null;
         Host.Save.unlockedKeys.Add("开着的炮");
         SceneManager.LoadScene("UnitCreator_GamepadUI");

@@ -19,7 +19,7 @@ public class StartTests
     readonly HostFixture host;
     public StartTests(HostFixture host) => this.host = host;
 
-    static AssetBundle Bundle => MFDGFDS.GetAssetBundle("base");
+    static AssetBundle Bundle => ModAssets.GetAssetBundle("base");
     static T Game<T>(string name) where T : Object => Resources.FindObjectsOfTypeAll<T>().First(o => o.name == name);
     static Dictionary<DatabaseID, Object> LoaderTable => (Dictionary<DatabaseID, Object>)DM.ContentDatabase.Instance().AssetLoader.GetField("m_nonStreamableAssets");
 

@@ -148,7 +148,7 @@ public class SummonEffectTests : IDisposable
         Unit shotFoe = Foe(20), cutFoe = Foe(22);
         EngineHost.Run(0.4f);
 
-        UnitEffectBase stun = MFDGFDS.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponent<UnitEffectBase>();
+        UnitEffectBase stun = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponent<UnitEffectBase>();
         Weapon gun = mech.WeaponHandler.rightWeapon;
         GameObject shot = ((RangeWeapon)gun).ObjectToSpawn;
         Assert.Same(SLMA.UPool.MyPool.GetObject(gun.name + "-E_眩晕"), shot);

@@ -15,7 +15,7 @@ using TMPro;
 
 namespace LANTEVEL
 {
-    public static class MFDGFDS
+    public static class ModAssets
     {
         public static Dictionary<string,AssetBundle> bundlepools = new Dictionary<string, AssetBundle>();
 
@@ -57,12 +57,12 @@ namespace LANTEVEL
             }
         }
 
-        public static class SAMLZ
+        public static class CustomBases
         {
             public static List<Unit> bases = new List<Unit>();
         }
 
-        public static class APOOW
+        public static class NameFirstSecrets
         {
             public static List<SecretUnlock> unlocks = new List<SecretUnlock>();
 
@@ -72,15 +72,15 @@ namespace LANTEVEL
 
             public static void LoadAssets(AssetBundle bundle)
             {
-                ALMJKZ.Debug.Log(bundle.name);
-                ALMJKZ.Debug.Log(bundle.LoadAllAssets<SecretUnlock>().Length);
+                DevMode.Debug.Log(bundle.name);
+                DevMode.Debug.Log(bundle.LoadAllAssets<SecretUnlock>().Length);
                 foreach (var s in bundle.LoadAllAssets<GameObject>())
                 {
                     if (s.GetComponent<SecretUnlock>())
                     {
                         var s2 = s.GetComponent<SecretUnlock>();
                         unlocks.Add(s2);
-                        ALMJKZ.Debug.Log(s2.gameObject.name);
+                        DevMode.Debug.Log(s2.gameObject.name);
                         // Asset names are expected as two parts split by "#", with empty parts
                         // dropped; a name with fewer than two non-empty parts throws on the index.
                         // Here the first part becomes the object name and the second is the scene
@@ -110,10 +110,10 @@ namespace LANTEVEL
         }
 
         /// <summary>
-        /// Same as APOOW but with the parts swapped: the first part of the name is the scene key
+        /// Same as NameFirstSecrets but with the parts swapped: the first part of the name is the scene key
         /// and the second becomes the object name.
         /// </summary>
-        public static class ASAAAMLX
+        public static class SceneFirstSecrets
         {
             public static List<SecretUnlock> unlocks = new List<SecretUnlock>();
 
@@ -123,15 +123,15 @@ namespace LANTEVEL
 
             public static void LoadAssets(AssetBundle bundle)
             {
-                ALMJKZ.Debug.Log(bundle.name);
-                ALMJKZ.Debug.Log(bundle.LoadAllAssets<SecretUnlock>().Length);
+                DevMode.Debug.Log(bundle.name);
+                DevMode.Debug.Log(bundle.LoadAllAssets<SecretUnlock>().Length);
                 foreach (var s in bundle.LoadAllAssets<GameObject>())
                 {
                     if (s.GetComponent<SecretUnlock>())
                     {
                         var s2 = s.GetComponent<SecretUnlock>();
                         unlocks.Add(s2);
-                        ALMJKZ.Debug.Log(s2.gameObject.name);
+                        DevMode.Debug.Log(s2.gameObject.name);
                         var s3 = s2.gameObject.name.Split(new string []{"#"},StringSplitOptions.RemoveEmptyEntries);
                         s2.gameObject.name = s3[1];
                         if (!scences.Contains(s3[0]))
@@ -154,13 +154,13 @@ namespace LANTEVEL
             }
         }
 
-        public static class APOLZ
+        public static class Clothes
         {
             public static Dictionary<string,GameObject> clothes = new Dictionary<string, GameObject>();
             public static Dictionary<string, UnitBlueprint> clothesprint = new Dictionary<string, UnitBlueprint>();
         }
 
-        public static class ALMJKZ
+        public static class DevMode
         {
             public static class Debug
             {
