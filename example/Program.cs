@@ -86,7 +86,7 @@ foreach (Unit u in new[] { bayou, mecha, squire })
 }
 foreach (UnitBlueprint b in new[] { bayou, mecha, cat }.Select(u => u.unitBlueprint))
     Console.WriteLine($"{b.name}: taunt {b.targetingPriorityMultiplier:0.##}, step {b.stepMultiplier} turn {b.turnSpeed} anim {b.animationMultiplier} balance {b.balanceMultiplier}/{b.balanceForceMultiplier}");
-LANTEVEL.LMXCSZ kick = rabbit.GetComponentInChildren<LANTEVEL.LMXCSZ>();
+LANTEVEL.MoveDamageScaler kick = rabbit.GetComponentInChildren<LANTEVEL.MoveDamageScaler>();
 float before = squire.data.health;
 Host.Hit(kick.GetComponentInChildren<MoveCollisionWeapon>().gameObject, squire, rabbit);
 Console.WriteLine($"{rabbit.name}'s clumsy kick (damage x{rabbit.unitBlueprint.damageMultiplier}) hits for {before - squire.data.health:0}, every {kick.GetComponent<ConditionalEvent>().events[0].conditions[0].value} s");

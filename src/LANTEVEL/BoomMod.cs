@@ -567,22 +567,22 @@ namespace LANTEVEL
             ServiceLocator.GetService<CustomContentLoaderModIO>().QuickRefresh(WorkshopContentType.UnitPreset, null);
             
 
-            // This hidden GameObject only carries POKSAD. HideAndDontShow keeps it out of the
+            // This hidden GameObject only carries SceneHooks. HideAndDontShow keeps it out of the
             // hierarchy view.
             GameObject tet = new GameObject();
             tet.name = "爆炸";
             tet.hideFlags = HideFlags.HideAndDontShow;
-            tet.AddComponent<POKSAD>();
+            tet.AddComponent<SceneHooks>();
             // This second template is named "PerMove" without the dash, so it does not clash with
             // the "PerMove-" template made in Load.
             GameObject template = CreateMoveTemplate("PerMove", 0);
             GameObject 增加嘲讽值 = SLMA.UPool.MyPool.AddObject("增加嘲讽值", template, true, HideFlags.DontSave, null, 89561561, true);
             增加嘲讽值.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
-            // The two taunt abilities share ASDFE. A positive mul raises the value and a negative
+            // The two taunt abilities share Taunt. A positive mul raises the value and a negative
             // one lowers it by the same size, 0.4.
-            增加嘲讽值.AddComponent<ASDFE>().mul = .4f;
+            增加嘲讽值.AddComponent<Taunt>().mul = .4f;
             GameObject 减少嘲讽值 = SLMA.UPool.MyPool.AddObject("减少嘲讽值", template, true, HideFlags.DontSave, null, 89561562, true);
-            减少嘲讽值.AddComponent<ASDFE>().mul = -.4f;
+            减少嘲讽值.AddComponent<Taunt>().mul = -.4f;
             减少嘲讽值.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             // Wings from Hover is kept, but with a near-zero flight force, so the unit effectively
             // does not fly.
@@ -597,7 +597,7 @@ namespace LANTEVEL
             // meant to scale it.
             笨拙踢腿.GetComponentInChildren<CollisionWeapon>().damage = 30;
             笨拙踢腿.GetComponentInChildren<CollisionWeapon>().staticDamageValue = true;
-            笨拙踢腿.AddComponent<LMXCSZ>();
+            笨拙踢腿.AddComponent<MoveDamageScaler>();
             foreach (ConditionalEvent z in 笨拙踢腿.GetComponentsInChildren<ConditionalEvent>())
             {
                 // Only the first event of each ConditionalEvent is changed. Any later events keep

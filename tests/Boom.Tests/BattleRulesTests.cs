@@ -147,13 +147,13 @@ public class BattleRulesTests : IDisposable
         Unit clumsy = Spawn("杂鱼兔", Team.Red, 0f), kicker = Spawn("UNIT_MEDIEVAL_SQUIRE", Team.Blue, 2f);
         Object.Instantiate((GameObject)SLMALoader.SDic["moves"]["Kick"], kicker.transform);
         EngineHost.Run(0.4f);
-        GameObject foot = clumsy.GetComponentInChildren<LMXCSZ>().GetComponentInChildren<MoveCollisionWeapon>().gameObject;
+        GameObject foot = clumsy.GetComponentInChildren<MoveDamageScaler>().GetComponentInChildren<MoveCollisionWeapon>().gameObject;
         float before = Health(kicker);
         Host.Hit(foot, kicker, clumsy);
         Assert.Equal(before - 36f, Health(kicker), 3);
 
         int clumsyKicks = 0, kicks = 0;
-        clumsy.GetComponentInChildren<LMXCSZ>().GetComponent<ConditionalEvent>().events[0].turnOnEvent.AddListener(() => clumsyKicks++);
+        clumsy.GetComponentInChildren<MoveDamageScaler>().GetComponent<ConditionalEvent>().events[0].turnOnEvent.AddListener(() => clumsyKicks++);
         kicker.GetComponentsInChildren<ConditionalEvent>().Single().events[0].turnOnEvent.AddListener(() => kicks++);
         EngineHost.Run(25f);
         Assert.Equal((3, 12), (clumsyKicks, kicks));

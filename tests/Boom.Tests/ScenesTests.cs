@@ -82,9 +82,9 @@ public class ScenesTests
     [Fact]
     public void UnitCreatorListsBundleBasesAfterTheGamesAndHidesBundleProps() => KeepingSecrets(() =>
     {
-        POKSAD holder = Object.FindObjectOfType<POKSAD>();
+        SceneHooks holder = Object.FindObjectOfType<SceneHooks>();
         SceneManager.LoadScene("UnitCreator_GamepadUI");
-        Assert.Same(holder, Object.FindObjectOfType<POKSAD>());
+        Assert.Same(holder, Object.FindObjectOfType<SceneHooks>());
 
         List<Unit> bases = ModAssets.CustomBases.bases;
         string[] game = HelpLibrary.m_unitBases.Values.Select(g => g.GetComponent<Unit>()).Except(bases).Select(u => u.Entity.Name).ToArray();
@@ -114,15 +114,15 @@ public class ScenesTests
         SceneManager.LoadScene("UnitCreator_GamepadUI");
         EngineHost.Step();
         Assert.True(Cells().Length > 1);
-        Assert.All(Cells(), c => Assert.Null(c.GetComponent<POKSAD.CXVASD>()));
+        Assert.All(Cells(), c => Assert.Null(c.GetComponent<SceneHooks.SecretLock>()));
 
         ModAssets.SceneFirstSecrets.LoadAssets(Bundle("GameObject Secret_Pirate#锁着的炮 | SecretUnlock\nGameObject Secret_Pirate#开着的炮 | SecretUnlock\n"));
-        POKSAD.CXVASD.texts = null;
+        SceneHooks.SecretLock.texts = null;
         Host.Save.unlockedKeys.Add("开着的炮");
         SceneManager.LoadScene("UnitCreator_GamepadUI");
         EngineHost.Step();
         UnitEditorWeaponCell[] cells = Cells();
-        Assert.All(cells, c => Assert.NotNull(c.GetComponent<POKSAD.CXVASD>()));
+        Assert.All(cells, c => Assert.NotNull(c.GetComponent<SceneHooks.SecretLock>()));
         var (locked, open, other) = (cells[0], cells[1], cells[2]);
         string[] keys = { locked.Item.Entity.UnlockKey, open.Item.Entity.UnlockKey };
         try
@@ -152,7 +152,7 @@ public class ScenesTests
         {
             (locked.Item.Entity.UnlockKey, open.Item.Entity.UnlockKey) = (keys[0], keys[1]);
             Host.Save.unlockedKeys.ExceptWith(new[] { "锁着的炮", "开着的炮" });
-            POKSAD.CXVASD.texts = null;
+            SceneHooks.SecretLock.texts = null;
         }
     });
 }

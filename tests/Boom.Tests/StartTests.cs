@@ -70,7 +70,7 @@ public class StartTests
         Assert.True(SLMATool.SLMADic.ContainsKey("Dev_Faction"));
         Assert.Equal(new[] { "Ancient Hits", "Minotaur", "Boom Hits" }, Host.Sound.soundBank.Categories.Select(c => c.CategoryName));
         Assert.Contains(WorkshopContentType.UnitPreset, Host.ModIO.refreshed);
-        GameObject holder = Resources.FindObjectsOfTypeAll<POKSAD>().Single().gameObject;
+        GameObject holder = Resources.FindObjectsOfTypeAll<SceneHooks>().Single().gameObject;
         Assert.Equal(("爆炸", HideFlags.HideAndDontShow), (holder.name, holder.hideFlags));
         Assert.Same(Bundle.LoadAsset<GameObject>("觉醒特效"), Bundle.LoadAsset<GameObject>("兵种觉醒").GetComponent<XCXVCZXVS>().gameObject);
     }
@@ -107,12 +107,12 @@ public class StartTests
 
         ASKAFMVs stun = Pool("眩晕攻击").GetComponent<ASKAFMVs>();
         Assert.Equal((Bundle.LoadAsset<GameObject>("E_眩晕").GetComponent<UnitEffectBase>(), null), (stun.unitEffect, Ability("眩晕攻击").Entity.SpriteIcon));
-        Assert.Equal((0.4f, -0.4f), (Pool("增加嘲讽值").GetComponent<ASDFE>().mul, Pool("减少嘲讽值").GetComponent<ASDFE>().mul));
+        Assert.Equal((0.4f, -0.4f), (Pool("增加嘲讽值").GetComponent<Taunt>().mul, Pool("减少嘲讽值").GetComponent<Taunt>().mul));
         Assert.Equal(0.0001f, Pool("不易摔倒").GetComponentInChildren<Wings>().flightForce);
 
         GameObject kick = (GameObject)SLMALoader.SDic["moves"]["Kick"];
         CollisionWeapon clumsy = Pool("笨拙踢腿").GetComponentInChildren<CollisionWeapon>();
-        Assert.Equal((30f, true, true), (clumsy.damage, clumsy.staticDamageValue, (bool)Pool("笨拙踢腿").GetComponent<LMXCSZ>()));
+        Assert.Equal((30f, true, true), (clumsy.damage, clumsy.staticDamageValue, (bool)Pool("笨拙踢腿").GetComponent<MoveDamageScaler>()));
         Assert.Same(((GameObject)SLMALoader.SDic["moves"]["JumpKick_Taekwondo_L"]).GetComponent<SpecialAbility>().Entity.SpriteIcon, Ability("笨拙踢腿").Entity.SpriteIcon);
         Assert.Equal((8f, 2f), (Pool("笨拙踢腿").GetComponent<ConditionalEvent>().events[0].conditions[0].value, kick.GetComponent<ConditionalEvent>().events[0].conditions[0].value));
 

@@ -20,13 +20,13 @@ using UnityEngine.UI;
 
 namespace LANTEVEL
 {
-    public class POKSAD : MonoBehaviour
+    public class SceneHooks : MonoBehaviour
     {
         /// <summary>
         /// The handler is attached in the constructor and never detached, so every instance created
         /// keeps receiving sceneLoaded for the rest of the session.
         /// </summary>
-        public POKSAD() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += new UnityAction<UnityEngine.SceneManagement.Scene, LoadSceneMode>(this.SceneLoaded);
+        public SceneHooks() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += new UnityAction<UnityEngine.SceneManagement.Scene, LoadSceneMode>(this.SceneLoaded);
         public void SceneLoaded(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
         {
             // Only the gamepad unit creator scene gets the custom bases and the hidden props; any
@@ -45,26 +45,26 @@ namespace LANTEVEL
                 // The coroutine is started before the bases are added, but its body waits for the
                 // weapon cells, so it cannot run ahead of the editor UI.
                 base.StartCoroutine(Set());
-                List<GameObject> soregesi6 = Enumerable.ToList<GameObject>((IEnumerable<GameObject>)scene.GetRootGameObjects());
+                List<GameObject> roots = Enumerable.ToList<GameObject>((IEnumerable<GameObject>)scene.GetRootGameObjects());
                 Predicate<GameObject> predicate = x => (bool)x.GetComponent<UnitEditorManager>();
 
                 // Find returns null when no root object holds a UnitEditorManager, and
                 // GetComponent on that would throw, so this block assumes the manager is a root
                 // object of this scene.
-                UnitEditorManager component1 = soregesi6.Find(predicate).GetComponent<UnitEditorManager>();
-                List<UnitEditorManager.UnitBaseWrapper> list2 = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>((IEnumerable<UnitEditorManager.UnitBaseWrapper>)component1.UnitBases);
+                UnitEditorManager editor = roots.Find(predicate).GetComponent<UnitEditorManager>();
+                List<UnitEditorManager.UnitBaseWrapper> unitBases = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>((IEnumerable<UnitEditorManager.UnitBaseWrapper>)editor.UnitBases);
                 foreach (Unit unit in ModAssets.CustomBases.bases)
                 {
                     // Each custom base is cloned from the CustomWobbler blueprint and named after
                     // its entity, so two bases with the same entity name produce the same unit
                     // name.
-                    UnitBlueprint unit24 = SLMATool.CreateUnit("MoreContent Custom:" + unit.Entity.Name, (UnitBlueprint)SLMALoader.SDic["blueprints"]["CustomWobbler"], null, null);
-                    unit24.UnitBase = unit.gameObject;
-                    list2.Add(new UnitEditorManager.UnitBaseWrapper() { BaseDisplayName = unit.Entity.Name, BaseIcon = unit.Entity.SpriteIcon, UnitBaseBlueprint = unit24, UnitBaseRestriction = CharacterItem.UnitBaseRestrictions.None });
+                    UnitBlueprint blueprint = SLMATool.CreateUnit("MoreContent Custom:" + unit.Entity.Name, (UnitBlueprint)SLMALoader.SDic["blueprints"]["CustomWobbler"], null, null);
+                    blueprint.UnitBase = unit.gameObject;
+                    unitBases.Add(new UnitEditorManager.UnitBaseWrapper() { BaseDisplayName = unit.Entity.Name, BaseIcon = unit.Entity.SpriteIcon, UnitBaseBlueprint = blueprint, UnitBaseRestriction = CharacterItem.UnitBaseRestrictions.None });
                 }
                 // The array is rebuilt rather than appended in place, so the existing bases keep
                 // their order and the custom ones follow them.
-                component1.UnitBases = list2.ToArray();
+                editor.UnitBases = unitBases.ToArray();
             }
             // This check is separate from the unit creator check, so a scene can match both and
             // receive both sets of changes.
@@ -98,12 +98,12 @@ namespace LANTEVEL
             {
                 foreach (UnitEditorWeaponCell ut in UnityEngine.Resources.FindObjectsOfTypeAll<UnitEditorWeaponCell>())
                 {
-                    ut.gameObject.AddComponent<CXVASD>();
+                    ut.gameObject.AddComponent<SecretLock>();
                 }
             }
         }
 
-        public class CXVASD : MonoBehaviour
+        public class SecretLock : MonoBehaviour
         {
             public static List<string> texts;
             /// <summary>
@@ -153,7 +153,7 @@ namespace LANTEVEL
         }
 
     }
-    public class ASDFE : MonoBehaviour
+    public class Taunt : MonoBehaviour
     {
         public float mul;
         //I know that there would be a better way than this as you just need to fix one number this will give an opportunity to let the ai handle the rest
@@ -161,14 +161,14 @@ namespace LANTEVEL
         {
             // The count includes this component, so every copy on the unit writes the same value.
             // For example, with three copies and mul 0.5 the multiplier becomes 2.5.
-            int obj = gameObject.GetComponentInParent<Unit>().GetComponentsInChildren<ASDFE>().Length;
+            int obj = gameObject.GetComponentInParent<Unit>().GetComponentsInChildren<Taunt>().Length;
             gameObject.GetComponentInParent<Unit>().unitBlueprint.targetingPriorityMultiplier = 1 + (mul * obj);
             //hard code 31.12.2023
 
         }
     }
 
-    public class LMXCSZ : MonoBehaviour
+    public class MoveDamageScaler : MonoBehaviour
     {
         // Start is called before the first frame update
         void Start()
