@@ -82,7 +82,7 @@ foreach (Unit u in new[] { bayou, mecha, squire })
 {
     float h = u.data.health;
     u.GetComponent<HealthHandler>().TakeDamage(35f, cat);
-    Console.WriteLine($"{u.name}: {u.GetComponentsInChildren<BCCXAS>().Length} armour layers, a 35 hit takes {h - u.data.health:0}");
+    Console.WriteLine($"{u.name}: {u.GetComponentsInChildren<ArmourLayer>().Length} armour layers, a 35 hit takes {h - u.data.health:0}");
 }
 foreach (UnitBlueprint b in new[] { bayou, mecha, cat }.Select(u => u.unitBlueprint))
     Console.WriteLine($"{b.name}: taunt {b.targetingPriorityMultiplier:0.##}, step {b.stepMultiplier} turn {b.turnSpeed} anim {b.animationMultiplier} balance {b.balanceMultiplier}/{b.balanceForceMultiplier}");

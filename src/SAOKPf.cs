@@ -61,7 +61,7 @@ public class SAOKPf : MonoBehaviour
 
 }
 
-public class BCCXAS : MonoBehaviour
+public class ArmourLayer : MonoBehaviour
 {
 }
 public class XCXVCZXVS : MonoBehaviour

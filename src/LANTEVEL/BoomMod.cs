@@ -162,13 +162,13 @@ namespace LANTEVEL
             GameObject 宙斯行走 = SLMA.UPool.MyPool.AddObject("宙斯行走", template, true, HideFlags.DontSave, null, 51561, true); 
             宙斯行走.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
-            // DVDSVDB adds the walking behaviour. The same five fields are set again below with
+            // WalkStyle adds the walking behaviour. The same five fields are set again below with
             // different values for 树巨人行走, so keep the two blocks in step when adding a field.
-            宙斯行走.AddComponent<DVDSVDB>().AAOMKS = 2f;
-            宙斯行走.GetComponent<DVDSVDB>().XZCA = 1f;
-            宙斯行走.GetComponent<DVDSVDB>().MLSAD = 15f;
-            宙斯行走.GetComponent<DVDSVDB>().MMLAS = 0f;
-            宙斯行走.GetComponent<DVDSVDB>().XZMOLA = 0f;
+            宙斯行走.AddComponent<WalkStyle>().stepMultiplier = 2f;
+            宙斯行走.GetComponent<WalkStyle>().animationMultiplier = 1f;
+            宙斯行走.GetComponent<WalkStyle>().turnSpeed = 15f;
+            宙斯行走.GetComponent<WalkStyle>().balanceForceMultiplier = 0f;
+            宙斯行走.GetComponent<WalkStyle>().balanceMultiplier = 0f;
 
             // The cast to Sprite fails at runtime if the "Foolish_Jump1" entry is not a Sprite.
             宙斯行走.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = (Sprite)SLMALoader.SDic["sprites"]["Foolish_Jump1"];
@@ -178,11 +178,11 @@ namespace LANTEVEL
             GameObject 树巨人行走 = SLMA.UPool.MyPool.AddObject("树巨人行走", template, true, HideFlags.DontSave, null, 54681562, true);
             树巨人行走.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             树巨人行走.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = (Sprite)SLMALoader.SDic["sprites"]["Foolish_Jump1"];
-            树巨人行走.AddComponent<DVDSVDB>().AAOMKS = 2f;
-            树巨人行走.GetComponent<DVDSVDB>().XZCA = 0.3f;
-            树巨人行走.GetComponent<DVDSVDB>().MLSAD = 18f;
-            树巨人行走.GetComponent<DVDSVDB>().MMLAS = 0.5f;
-            树巨人行走.GetComponent<DVDSVDB>().XZMOLA = 1.7f;
+            树巨人行走.AddComponent<WalkStyle>().stepMultiplier = 2f;
+            树巨人行走.GetComponent<WalkStyle>().animationMultiplier = 0.3f;
+            树巨人行走.GetComponent<WalkStyle>().turnSpeed = 18f;
+            树巨人行走.GetComponent<WalkStyle>().balanceForceMultiplier = 0.5f;
+            树巨人行走.GetComponent<WalkStyle>().balanceMultiplier = 1.7f;
 
             // The summon abilities attach SPKXKCASA to the pool copy and keep the component
             // reference. Later lines reach the GameObject through .gameObject.
@@ -621,7 +621,7 @@ namespace LANTEVEL
             GameObject 鳞甲 = SLMA.UPool.MyPool.AddObject("鳞甲", template, true, HideFlags.DontSave, null, 2335162, true);
             // The icon is taken from the bundled "龟甲" move, so that asset must be loaded by now.
             鳞甲.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("龟甲").GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon;
-            鳞甲.AddComponent<BCCXAS>();
+            鳞甲.AddComponent<ArmourLayer>();
             鳞甲.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
 

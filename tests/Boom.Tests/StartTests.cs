@@ -91,9 +91,9 @@ public class StartTests
         Assert.Equal((1, 1), (halfling.GetComponentsInChildren<DodgeMove>().Length, halfling.GetComponent<ConditionalEvent>().events.Length));
 
         Assert.Equal(5f, Pool("丢人").GetComponent<XACOwd>().CD);
-        DVDSVDB zeus = Pool("宙斯行走").GetComponent<DVDSVDB>(), tree = Pool("树巨人行走").GetComponent<DVDSVDB>();
-        Assert.Equal((2f, 15f, 1f, 0f, 0f), (zeus.AAOMKS, zeus.MLSAD, zeus.XZCA, zeus.XZMOLA, zeus.MMLAS));
-        Assert.Equal((2f, 18f, 0.3f, 1.7f, 0.5f), (tree.AAOMKS, tree.MLSAD, tree.XZCA, tree.XZMOLA, tree.MMLAS));
+        WalkStyle zeus = Pool("宙斯行走").GetComponent<WalkStyle>(), tree = Pool("树巨人行走").GetComponent<WalkStyle>();
+        Assert.Equal((2f, 15f, 1f, 0f, 0f), (zeus.stepMultiplier, zeus.turnSpeed, zeus.animationMultiplier, zeus.balanceMultiplier, zeus.balanceForceMultiplier));
+        Assert.Equal((2f, 18f, 0.3f, 1.7f, 0.5f), (tree.stepMultiplier, tree.turnSpeed, tree.animationMultiplier, tree.balanceMultiplier, tree.balanceForceMultiplier));
         Assert.All(new[] { "宙斯行走", "树巨人行走" }, n => Assert.Same(Sprite("Foolish_Jump1"), Ability(n).Entity.SpriteIcon));
 
         foreach (var (name, icon, unit) in new[] { ("剑士召唤", "Charge_Knight1", "UNIT_MEDIEVAL_SQUIRE"), ("骷髅召唤", "Fear_Skeleton1", "UNIT_HALLOWEEN_SKELETONWARRIOR") })
@@ -117,7 +117,7 @@ public class StartTests
         Assert.Equal((8f, 2f), (Pool("笨拙踢腿").GetComponent<ConditionalEvent>().events[0].conditions[0].value, kick.GetComponent<ConditionalEvent>().events[0].conditions[0].value));
 
         Assert.Equal((true, null), ((bool)Pool("丧尸攻击").GetComponent<SAOKPf>(), Ability("丧尸攻击").Entity.SpriteIcon));
-        Assert.True(Pool("鳞甲").GetComponent<BCCXAS>());
+        Assert.True(Pool("鳞甲").GetComponent<ArmourLayer>());
         Assert.Same(Bundle.LoadAsset<GameObject>("龟甲").GetComponent<SpecialAbility>().Entity.SpriteIcon, Ability("鳞甲").Entity.SpriteIcon);
 
         Faction faction = Bundle.LoadAsset<Faction>("星怒帝国");

@@ -9,22 +9,22 @@ using UnityEngine;
 namespace LANTEVEL
 {
     [HarmonyPatch(typeof(HealthHandler), nameof(HealthHandler.TakeDamage))]
-    class HCBSDB
+    class ArmourPatch
     {
         /// <summary>
-        /// Returning false skips the original TakeDamage; units without BCCXAS, or non-positive
+        /// Returning false skips the original TakeDamage; units without ArmourLayer, or non-positive
         /// damage, return true and take the normal path.
         /// </summary>
         [HarmonyPrefix]
         public static bool Prefix(HealthHandler __instance, Unit ___unit, float damage, GameStateManager ___m_gameStateManager, bool ___isInvulnerable, DataHandler ___data, Action ___takeDamageAction, Unit damager, bool ___isRestrictedInGameMode, SettingsInstance ___m_bugUnitsDying)
         {
-            if (___unit.gameObject.GetComponentInChildren<BCCXAS>()&&damage>0)
+            if (___unit.gameObject.GetComponentInChildren<ArmourLayer>()&&damage>0)
             {
                 UnityEngine.Debug.Log("受到伤害:"+damage);
-                UnityEngine.Debug.Log("甲层:" + ___unit.gameObject.GetComponentsInChildren<BCCXAS>().Length);
-                // Each BCCXAS layer removes 10, floored at 0: 35 damage with two layers becomes
+                UnityEngine.Debug.Log("甲层:" + ___unit.gameObject.GetComponentsInChildren<ArmourLayer>().Length);
+                // Each ArmourLayer removes 10, floored at 0: 35 damage with two layers becomes
                 // 15, with four becomes 0.
-                damage = damage - ___unit.gameObject.GetComponentsInChildren<BCCXAS>().Length*10;
+                damage = damage - ___unit.gameObject.GetComponentsInChildren<ArmourLayer>().Length*10;
                 if(damage<0)
                 {
                     damage = 0;
