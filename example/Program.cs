@@ -130,7 +130,7 @@ Unit nurse = Host.Spawn(Roster("护士女仆"), Team.Red, 0f);
 Unit[] bitten = new[] { "UNIT_MEDIEVAL_SQUIRE", "UNIT_MEDIEVAL_SQUIRE", "UNIT_LEGACY_STIFFY" }.Select((n, i) => Host.Spawn(Host.Blueprint(n), Team.Blue, 2f * i, 5f)).ToArray();
 EngineHost.Run(0.4f);
 GameObject knife = ((RangeWeapon)nurse.WeaponHandler.rightWeapon).ObjectToSpawn;
-Console.WriteLine($"护士女仆 throws {knife.name}, infection chance {knife.GetComponent<ProjectileHitAddEffect>().EffectPrefab.GetComponent<XCVXCBDF>().poss}");
+Console.WriteLine($"护士女仆 throws {knife.name}, infection chance {knife.GetComponent<ProjectileHitAddEffect>().EffectPrefab.GetComponent<ZombieInfection>().poss}");
 foreach (Unit u in bitten) { Host.Hit(knife, u, nurse); u.GetComponent<HealthHandler>().Die(); }
 Host.State.GameState = GameState.PlacementState;
 UnityEngine.Object.Destroy(nurse.gameObject);
@@ -144,7 +144,7 @@ foreach (Unit risen in UnityEngine.Object.FindObjectsOfType<Unit>().Where(u => !
 Unit lizard = Host.Spawn(Roster("吧友"), Team.Red, 10f);
 EngineHost.Run(3.1f);
 Console.WriteLine($"吧友 twitches after 3 s: left hand velocity {lizard.data.leftHand.velocity}");
-Transform crest = lizard.GetComponentInChildren<XZLKSDW>().transform;
+Transform crest = lizard.GetComponentInChildren<CrestTilt>().transform;
 lizard.GetComponent<HealthHandler>().Die();
 EngineHost.Run(0.5f);
 Console.WriteLine($"吧友 died: crest tilted {Quaternion.Angle(Quaternion.identity, crest.localRotation):0} degrees in 0.5 s");
@@ -152,11 +152,11 @@ Console.WriteLine($"吧友 died: crest tilted {Quaternion.Angle(Quaternion.ident
 GameObject[] bike = Roster("摩托骑手").Spawn(new Vector3(20f, 0f, 0f), Quaternion.identity, Team.Red);
 GameObject stone = new GameObject("Stone");
 EngineHost.Step();
-EngineHost.Collide(bike[1].GetComponentInChildren<ASKOXV>().GetComponent<Collider>(), stone.AddComponent<CapsuleCollider>());
+EngineHost.Collide(bike[1].GetComponentInChildren<CollisionSound>().GetComponent<Collider>(), stone.AddComponent<CapsuleCollider>());
 
 Unit bunny = Host.Spawn(Roster("小白兔"), Team.Red, 30f);
 EngineHost.Step();
-Transform eyes = bunny.GetComponentInChildren<KLKOPsaad>().transform.GetChild(0).GetChild(0);
+Transform eyes = bunny.GetComponentInChildren<ForeignEyeCleanup>().transform.GetChild(0).GetChild(0);
 UnityEngine.Object.Instantiate(eyes.GetComponent<EyeSpawner>().eyeObject, eyes.GetChild(0));
 Console.WriteLine($"小白兔 left eye holder: {eyes.GetChild(0).childCount} eyes");
 EngineHost.Step();

@@ -157,7 +157,7 @@ namespace LANTEVEL
             // The tag list is replaced, not appended to. Each ability ends up with only the "爆炸"
             // tag.
             丢人.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
-            丢人.AddComponent<XACOwd>().CD = 5f;
+            丢人.AddComponent<GhostScream>().CD = 5f;
 
             GameObject 宙斯行走 = SLMA.UPool.MyPool.AddObject("宙斯行走", template, true, HideFlags.DontSave, null, 51561, true); 
             宙斯行走.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
@@ -184,9 +184,9 @@ namespace LANTEVEL
             树巨人行走.GetComponent<WalkStyle>().balanceForceMultiplier = 0.5f;
             树巨人行走.GetComponent<WalkStyle>().balanceMultiplier = 1.7f;
 
-            // The summon abilities attach SPKXKCASA to the pool copy and keep the component
+            // The summon abilities attach Summoner to the pool copy and keep the component
             // reference. Later lines reach the GameObject through .gameObject.
-            SPKXKCASA 剑士召唤 = SLMA.UPool.MyPool.AddObject("剑士召唤", template, true, HideFlags.DontSave, null, 45423562, true).AddComponent<SPKXKCASA>();
+            Summoner 剑士召唤 = SLMA.UPool.MyPool.AddObject("剑士召唤", template, true, HideFlags.DontSave, null, 45423562, true).AddComponent<Summoner>();
             剑士召唤.gameObject.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             剑士召唤.CD = 10;
             剑士召唤.distance = 3;
@@ -203,7 +203,7 @@ namespace LANTEVEL
             // The new DodgeMove is filled as a deep copy of the Leg_Flag_Run dodge. The ability
             // therefore moves the same way that weapon's dodge does.
             剑士召唤.gameObject.AddComponent<DodgeMove>().DeepCopyOf<DodgeMove>(((GameObject)SLMALoader.SDic["weapons"]["Leg_Flag_Run"]).GetComponentInChildren<DodgeMove>());
-            SPKXKCASA 骷髅召唤 = SLMA.UPool.MyPool.AddObject("骷髅召唤", template, true, HideFlags.DontSave, null, 4222562, true).AddComponent<SPKXKCASA>();
+            Summoner 骷髅召唤 = SLMA.UPool.MyPool.AddObject("骷髅召唤", template, true, HideFlags.DontSave, null, 4222562, true).AddComponent<Summoner>();
             骷髅召唤.gameObject.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             骷髅召唤.CD = 10;
             骷髅召唤.distance = 3;
@@ -222,7 +222,7 @@ namespace LANTEVEL
 
             // The stun effect is taken from the bundle asset "E_眩晕". If that asset has no
             // UnitEffectBase in its children, unitEffect becomes null.
-            眩晕攻击.AddComponent<ASKAFMVs>().unitEffect = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponentInChildren<UnitEffectBase>();
+            眩晕攻击.AddComponent<WeaponHitEffect>().unitEffect = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("E_眩晕").GetComponentInChildren<UnitEffectBase>();
             眩晕攻击.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
             // pairs maps a VoiceBundle name to its object. The unit definitions index it directly,
@@ -289,7 +289,7 @@ namespace LANTEVEL
             {
                 // This assumes the object has a child, and that child has a child of its own. If
                 // either level is missing, GetChild throws.
-                asset.transform.GetChild(0).GetChild(0).gameObject.AddComponent<XZLKSDW>();
+                asset.transform.GetChild(0).GetChild(0).gameObject.AddComponent<CrestTilt>();
             }
         }
 
@@ -448,7 +448,7 @@ namespace LANTEVEL
                         道具展示.UnitBase = ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("改造比例");
 
 
-                        obj.AddComponent<KLKOPsaad>();
+                        obj.AddComponent<ForeignEyeCleanup>();
 
                     }
                     // The prop is hidden from the unit editor list, but the registration above
@@ -474,7 +474,7 @@ namespace LANTEVEL
                     // silently drops its extra component.
                     if (move.name == "死亡抽搐")
                     {
-                        move.AddComponent<LMJSNAC>();
+                        move.AddComponent<DeathTwitch>();
                     }
                     if (move.name == "龟甲")
                     {
@@ -483,7 +483,7 @@ namespace LANTEVEL
                         // and effect, and the two must agree.
                         foreach (CapsuleCollider q in move.GetComponentsInChildren<CapsuleCollider>())
                         {
-                            ASKOXV y = q.gameObject.AddComponent<ASKOXV>();
+                            CollisionSound y = q.gameObject.AddComponent<CollisionSound>();
                             y.SoundEffectRef = "Ancient Hits/Shield";
                             y.soundEffectPathData = new AudioPathData("Ancient Hits", "Shield", 1f, 1f);
                         }
@@ -616,7 +616,7 @@ namespace LANTEVEL
 
             丧尸攻击.GetComponentInChildren<SpecialAbility>().Entity.SpriteIcon = null;
 
-            丧尸攻击.AddComponent<SAOKPf>();
+            丧尸攻击.AddComponent<ZombieAttack>();
             丧尸攻击.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
             GameObject 鳞甲 = SLMA.UPool.MyPool.AddObject("鳞甲", template, true, HideFlags.DontSave, null, 2335162, true);
             // The icon is taken from the bundled "龟甲" move, so that asset must be loaded by now.
@@ -625,9 +625,9 @@ namespace LANTEVEL
             鳞甲.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
 
-            // This modifies the bundle asset itself. The XCXVCZXVS component's gameObject field is
+            // This modifies the bundle asset itself. The AwakeningEffect component's gameObject field is
             // pointed at the "觉醒特效" effect.
-            ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("兵种觉醒").AddComponent<XCXVCZXVS>().gameObject= ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("觉醒特效");
+            ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("兵种觉醒").AddComponent<AwakeningEffect>().effect= ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("觉醒特效");
         }
         /// <summary>
         /// Builds one faction unit from its display name and returns it. Unknown names return null.
@@ -1021,7 +1021,7 @@ namespace LANTEVEL
                 吧友.VocalPathData.Effect = "Club";
                 吧友.VocalPathData.EffectPitch = 1f;
                 吧友.VocalPathData.EffectVolume = 1f;
-                // This body is "蜥蜴人", which got the extra XZLKSDW component in EditAsset.
+                // This body is "蜥蜴人", which got the extra CrestTilt component in EditAsset.
                 吧友.UnitBase = ((GameObject)BDic.keys["bases"]["蜥蜴人"]);
                 吧友.LeftWeapon = ((GameObject)BDic.keys["weapons"]["Aztec_Shield_02"]);
                 吧友.RightWeapon = ((GameObject)BDic.keys["weapons"]["Aztec_Sword_02"]);

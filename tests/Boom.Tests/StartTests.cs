@@ -52,18 +52,18 @@ public class StartTests
         Assert.Equal(0, BoomMod.weapons.IndexOf(Bundle.LoadAsset<GameObject>("g18手枪武器")));
 
         GameObject eyes = Bundle.LoadAsset<GameObject>("表情2");
-        Assert.True(eyes.GetComponent<KLKOPsaad>());
+        Assert.True(eyes.GetComponent<ForeignEyeCleanup>());
         UnitBlueprint eyeShow = ((Faction)SLMATool.SLMADic["ShowProps"]).Units.Single(u => u.name == "表情2 ShowUnit");
         Assert.Equal((1000f, eyes, Bundle.LoadAsset<GameObject>("改造比例")), (eyeShow.health, Assert.Single(eyeShow.m_props), eyeShow.UnitBase));
         UnitBlueprint bike = ((Faction)SLMATool.SLMADic["ShowProps"]).Units.Single(u => u.name == "摩托模型 ShowUnit");
         Assert.Equal((1.5f, "UNIT_GAME_70"), (bike.movementSpeedMuiltiplier, Assert.Single((UnitBlueprint[])bike.GetField("Riders")).name));
         Assert.IsType<NeverStopRunning>(Assert.Single(bike.MovementComponents));
 
-        Assert.True(Bundle.LoadAsset<GameObject>("死亡抽搐").GetComponent<LMJSNAC>());
+        Assert.True(Bundle.LoadAsset<GameObject>("死亡抽搐").GetComponent<DeathTwitch>());
         CapsuleCollider[] shell = Bundle.LoadAsset<GameObject>("龟甲").GetComponentsInChildren<CapsuleCollider>();
         Assert.Equal(2, shell.Length);
-        Assert.All(shell, c => Assert.Equal("Ancient Hits/Shield", c.GetComponent<ASKOXV>().SoundEffectRef));
-        Assert.True(Bundle.LoadAsset<GameObject>("蜥蜴人").transform.GetChild(0).GetChild(0).GetComponent<XZLKSDW>());
+        Assert.All(shell, c => Assert.Equal("Ancient Hits/Shield", c.GetComponent<CollisionSound>().SoundEffectRef));
+        Assert.True(Bundle.LoadAsset<GameObject>("蜥蜴人").transform.GetChild(0).GetChild(0).GetComponent<CrestTilt>());
         TeamColor humanoid = Game<GameObject>("Humanoid").GetComponentInChildren<TeamColor>(), body = Bundle.LoadAsset<GameObject>("改造比例").GetComponentInChildren<TeamColor>();
         Assert.Equal((1, humanoid.redMaterial, humanoid.blueMaterial), (body.materialID, body.redMaterial, body.blueMaterial));
         Assert.Same(Game<GameObject>("GooglyEye"), Bundle.LoadAsset<GameObject>("改造比例").GetComponentInChildren<EyeSpawner>().eyeObject);
@@ -72,7 +72,7 @@ public class StartTests
         Assert.Contains(WorkshopContentType.UnitPreset, Host.ModIO.refreshed);
         GameObject holder = Resources.FindObjectsOfTypeAll<SceneHooks>().Single().gameObject;
         Assert.Equal(("爆炸", HideFlags.HideAndDontShow), (holder.name, holder.hideFlags));
-        Assert.Same(Bundle.LoadAsset<GameObject>("觉醒特效"), Bundle.LoadAsset<GameObject>("兵种觉醒").GetComponent<XCXVCZXVS>().gameObject);
+        Assert.Same(Bundle.LoadAsset<GameObject>("觉醒特效"), Bundle.LoadAsset<GameObject>("兵种觉醒").GetComponent<AwakeningEffect>().effect);
     }
 
     [Fact]
@@ -90,7 +90,7 @@ public class StartTests
         Assert.All(new[] { "PerMove-", "PerMove" }, n => Assert.Equal((0, 0), (Pool(n).GetComponentsInChildren<DodgeMove>().Length, Pool(n).GetComponentInChildren<ConditionalEvent>().events.Length)));
         Assert.Equal((1, 1), (halfling.GetComponentsInChildren<DodgeMove>().Length, halfling.GetComponent<ConditionalEvent>().events.Length));
 
-        Assert.Equal(5f, Pool("丢人").GetComponent<XACOwd>().CD);
+        Assert.Equal(5f, Pool("丢人").GetComponent<GhostScream>().CD);
         WalkStyle zeus = Pool("宙斯行走").GetComponent<WalkStyle>(), tree = Pool("树巨人行走").GetComponent<WalkStyle>();
         Assert.Equal((2f, 15f, 1f, 0f, 0f), (zeus.stepMultiplier, zeus.turnSpeed, zeus.animationMultiplier, zeus.balanceMultiplier, zeus.balanceForceMultiplier));
         Assert.Equal((2f, 18f, 0.3f, 1.7f, 0.5f), (tree.stepMultiplier, tree.turnSpeed, tree.animationMultiplier, tree.balanceMultiplier, tree.balanceForceMultiplier));
@@ -98,14 +98,14 @@ public class StartTests
 
         foreach (var (name, icon, unit) in new[] { ("剑士召唤", "Charge_Knight1", "UNIT_MEDIEVAL_SQUIRE"), ("骷髅召唤", "Fear_Skeleton1", "UNIT_HALLOWEEN_SKELETONWARRIOR") })
         {
-            SPKXKCASA summon = Pool(name).GetComponent<SPKXKCASA>();
+            Summoner summon = Pool(name).GetComponent<Summoner>();
             Assert.Equal((10f, 3f, Bundle.LoadAsset<GameObject>(name)), (summon.CD, summon.distance, summon.objecttospawn));
             Assert.Equal(unit, summon.objecttospawn.GetComponentInChildren<UnitSpawner>().unitBlueprint.name);
             Assert.Same(Sprite(icon), Ability(name).Entity.SpriteIcon);
             Assert.Equal(3f, Assert.Single(Pool(name).GetComponents<DodgeMove>()).forceMultiplier);
         }
 
-        ASKAFMVs stun = Pool("眩晕攻击").GetComponent<ASKAFMVs>();
+        WeaponHitEffect stun = Pool("眩晕攻击").GetComponent<WeaponHitEffect>();
         Assert.Equal((Bundle.LoadAsset<GameObject>("E_眩晕").GetComponent<UnitEffectBase>(), null), (stun.unitEffect, Ability("眩晕攻击").Entity.SpriteIcon));
         Assert.Equal((0.4f, -0.4f), (Pool("增加嘲讽值").GetComponent<Taunt>().mul, Pool("减少嘲讽值").GetComponent<Taunt>().mul));
         Assert.Equal(0.0001f, Pool("不易摔倒").GetComponentInChildren<Wings>().flightForce);
@@ -116,7 +116,7 @@ public class StartTests
         Assert.Same(((GameObject)SLMALoader.SDic["moves"]["JumpKick_Taekwondo_L"]).GetComponent<SpecialAbility>().Entity.SpriteIcon, Ability("笨拙踢腿").Entity.SpriteIcon);
         Assert.Equal((8f, 2f), (Pool("笨拙踢腿").GetComponent<ConditionalEvent>().events[0].conditions[0].value, kick.GetComponent<ConditionalEvent>().events[0].conditions[0].value));
 
-        Assert.Equal((true, null), ((bool)Pool("丧尸攻击").GetComponent<SAOKPf>(), Ability("丧尸攻击").Entity.SpriteIcon));
+        Assert.Equal((true, null), ((bool)Pool("丧尸攻击").GetComponent<ZombieAttack>(), Ability("丧尸攻击").Entity.SpriteIcon));
         Assert.True(Pool("鳞甲").GetComponent<ArmourLayer>());
         Assert.Same(Bundle.LoadAsset<GameObject>("龟甲").GetComponent<SpecialAbility>().Entity.SpriteIcon, Ability("鳞甲").Entity.SpriteIcon);
 

@@ -49,11 +49,11 @@ public class SummonEffectTests : IDisposable
             Vector3 p = s.transform.position;
             Assert.True(Math.Abs(p.x - rig.x) <= 3f && Math.Abs(p.z - rig.z) <= 3f);
             Assert.Equal(rig.y - 0.3f, p.y, 4);
-            Assert.Equal(5f, s.GetComponent<u5453sadasaSSD>().second);
+            Assert.Equal(5f, s.GetComponent<FallDamageGrace>().second);
             Assert.False(s.data.takeFallDamage);
         });
-        SPKXKCASA.SpawnCore core = Assert.Single(caster.gameObject.GetComponents<SPKXKCASA.SpawnCore>());
-        Assert.Same(caster.GetComponentsInChildren<SPKXKCASA>()[0].gameObject, core.move);
+        Summoner.SpawnCore core = Assert.Single(caster.gameObject.GetComponents<Summoner.SpawnCore>());
+        Assert.Same(caster.GetComponentsInChildren<Summoner>()[0].gameObject, core.move);
         Assert.Equal(caster.transform.forward * 3f, caster.data.mainRig.velocity);
 
         EngineHost.Run(4.8f);

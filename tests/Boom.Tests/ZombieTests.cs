@@ -57,7 +57,7 @@ public class ZombieTests
         Assert.All(new[] { nurse.WeaponHandler.rightWeapon, nurse.WeaponHandler.leftWeapon }, w => Assert.Same(shot, ((RangeWeapon)w).ObjectToSpawn));
         UnitEffectBase[] effects = shot.GetComponents<ProjectileHitAddEffect>().Select(e => e.EffectPrefab).ToArray();
         Assert.Equal(2, effects.Length);
-        Assert.Equal(75, Assert.IsType<XCVXCBDF>(effects[0]).poss);
+        Assert.Equal(75, Assert.IsType<ZombieInfection>(effects[0]).poss);
         Assert.Equal("E_PotionEffect", effects[1].name);
 
         Kill(shot, nurse, turns, stays);
@@ -99,7 +99,7 @@ public class ZombieTests
         Holdable hold = grab.GetComponent<Holdable>();
         Assert.Equal((1f, 0.8f, true, 20f, true, false), (melee.internalCooldown, melee.curveForce, melee.canDealDamageOutSideOfSwing, hit.damage, hit.ignoreTeamMates, hold.ignoreDissarm));
         Assert.Equal((Vector3.right, Vector3.forward * 0.3f, 3f), (hold.holdableData.forwardRotation, hold.holdableData.relativePosition, hold.holdableData.lookAtTargetWhenWithin));
-        Assert.Equal(new[] { "XCVXCBDF", "E_PotionEffect" }, grab.GetComponents<MeleeWeaponAddEffect>().Select(e => e.EffectPrefab is XCVXCBDF ? "XCVXCBDF" : e.EffectPrefab.name));
+        Assert.Equal(new[] { "ZombieInfection", "E_PotionEffect" }, grab.GetComponents<MeleeWeaponAddEffect>().Select(e => e.EffectPrefab is ZombieInfection ? "ZombieInfection" : e.EffectPrefab.name));
         Clear(stays, risen, sword);
     }
 
@@ -115,7 +115,7 @@ public class ZombieTests
         EngineHost.Run(0.4f);
         GameObject sword = zombie.WeaponHandler.rightWeapon.gameObject;
         // Two copies of the ability: poss 50, and two effects on the melee weapon from each.
-        Assert.Equal(new[] { 50, -1, 50, -1 }, sword.GetComponents<MeleeWeaponAddEffect>().Select(e => (e.EffectPrefab as XCVXCBDF)?.poss ?? -1));
+        Assert.Equal(new[] { 50, -1, 50, -1 }, sword.GetComponents<MeleeWeaponAddEffect>().Select(e => (e.EffectPrefab as ZombieInfection)?.poss ?? -1));
 
         Kill(sword, zombie, stays, turns, stiffy);
         Weapon dropped = turns.WeaponHandler.rightWeapon;
@@ -129,7 +129,7 @@ public class ZombieTests
         Unit last = Game("UNIT_MEDIEVAL_SQUIRE", Team.Red, 6f);
         EngineHost.Run(0.4f);
         Kill(risen.WeaponHandler.rightWeapon.gameObject, risen, last);
-        Assert.Equal(0, last.GetComponentInChildren<XCVXCBDF>().poss);
+        Assert.Equal(0, last.GetComponentInChildren<ZombieInfection>().poss);
         Convert(146); // draws 1
         Assert.True(last);
         Assert.Equal(2, Living().Length);
@@ -142,7 +142,7 @@ public class ZombieTests
         Unit lizard = Host.Spawn(Roster("吧友"), Team.Red, 0f);
         DataHandler d = lizard.data;
         Rigidbody[] limbs = { d.leftArm, d.rightArm, d.leftHand, d.rightHand, d.legLeft, d.legRight, d.footLeft, d.footRight };
-        ConditionalEvent move = lizard.GetComponentInChildren<LMJSNAC>().GetComponent<ConditionalEvent>();
+        ConditionalEvent move = lizard.GetComponentInChildren<DeathTwitch>().GetComponent<ConditionalEvent>();
         // Per frame: 0 when no limb moved, -1 when only some did, else the largest change on an axis.
         float Frame()
         {
@@ -175,7 +175,7 @@ public class ZombieTests
         GameObject[] bike = Roster("摩托骑手").Spawn(new Vector3(3f, 0f, 0f), Quaternion.identity, Team.Red);
         Unit squire = Game("UNIT_MEDIEVAL_SQUIRE", Team.Blue, 3f);
         EngineHost.Step();
-        ASKOXV[] shells = bike[1].GetComponentsInChildren<ASKOXV>();
+        CollisionSound[] shells = bike[1].GetComponentsInChildren<CollisionSound>();
         Assert.Equal(new[] { "壳", "壳边" }, shells.Select(s => s.name));
         Collider sword = squire.WeaponHandler.rightWeapon.gameObject.AddComponent<CapsuleCollider>();
         int sounds = Host.Sound.played.Count;
@@ -188,7 +188,7 @@ public class ZombieTests
     public void LizardCrestTiltsTowardHundredThirtyFiveOnlyAfterDeath()
     {
         Unit lizard = Host.Spawn(Roster("吧友"), Team.Red, 0f);
-        Transform crest = lizard.GetComponentInChildren<XZLKSDW>().transform;
+        Transform crest = lizard.GetComponentInChildren<CrestTilt>().transform;
         crest.localRotation = Quaternion.Euler(0f, 30f, 0f);
         EngineHost.Run(1f);
         Assert.InRange(Quaternion.Angle(Quaternion.Euler(0f, 30f, 0f), crest.localRotation), 0f, 0.5f);
@@ -205,7 +205,7 @@ public class ZombieTests
     {
         Unit bunny = Host.Spawn(Roster("小白兔"), Team.Red, 0f);
         EngineHost.Step();
-        Transform eyes = bunny.GetComponentInChildren<KLKOPsaad>().transform.GetChild(0).GetChild(0);
+        Transform eyes = bunny.GetComponentInChildren<ForeignEyeCleanup>().transform.GetChild(0).GetChild(0);
         EyeSpawner own = eyes.GetComponent<EyeSpawner>();
         Object.Instantiate(own.eyeObject, eyes.GetChild(0));
         Object.Instantiate(own.eyeObject, eyes.GetChild(1));

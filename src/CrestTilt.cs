@@ -7,7 +7,7 @@ using UnityEngine;
 /// Once the unit dies, turns this part's local x rotation toward 135 degrees and keeps the y and z it
 /// had at death.
 /// </summary>
-public class XZLKSDW : MonoBehaviour
+public class CrestTilt : MonoBehaviour
 {
     private bool dead;
     private Quaternion tilt;

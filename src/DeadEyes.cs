@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Every frame, forces each spawned eye into the Dead state so the eyes keep showing as dead.
 /// </summary>
-public class ASDWQ : MonoBehaviour
+public class DeadEyes : MonoBehaviour
 
 {
     public void Update()

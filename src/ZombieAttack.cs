@@ -6,7 +6,7 @@ using Landfall.TABS;
 using System;
 using UnityEngine;
 
-public class SAOKPf : MonoBehaviour
+public class ZombieAttack : MonoBehaviour
 {
 
 
@@ -15,9 +15,9 @@ public class SAOKPf : MonoBehaviour
         Unit unit = gameObject.GetComponentInParent<Unit>();
         // Copies of this component are counted across the whole unit, so every copy sets the same
         // poss. For example, two copies give 50.
-        int obj = unit.gameObject.GetComponentsInChildren<SAOKPf>().Length;
+        int obj = unit.gameObject.GetComponentsInChildren<ZombieAttack>().Length;
 
-        XCVXCBDF obj4 = XCVXCBDF.ConvenientInstance(3e+28f);
+        ZombieInfection obj4 = ZombieInfection.ConvenientInstance(3e+28f);
 
         obj4.poss = obj * 25;
 
@@ -29,7 +29,7 @@ public class SAOKPf : MonoBehaviour
             {
                 weapon.gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = obj4;
 
-                // Two separate effect components are added, the XCVXCBDF instance and the potion
+                // Two separate effect components are added, the ZombieInfection instance and the potion
                 // effect, so each melee hit applies both.
                 weapon.gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = ((GameObject)SLMALoader.SDic["effects"]["E_PotionEffect"]).GetComponent<UnitEffectBase>();
 
@@ -64,14 +64,14 @@ public class SAOKPf : MonoBehaviour
 public class ArmourLayer : MonoBehaviour
 {
 }
-public class XCXVCZXVS : MonoBehaviour
+public class AwakeningEffect : MonoBehaviour
 {
     // Start is called before the first frame update
-    public GameObject gameObject;
+    public GameObject effect;
     public void Start()
     {
         // The object is spawned at the main rig's pose and parented to it, so it follows the
         // unit's body.
-        Instantiate(gameObject, GetComponentInParent<Unit>().data.mainRig.position, GetComponentInParent<Unit>().data.mainRig.rotation, GetComponentInParent<Unit>().data.mainRig.transform);
+        Instantiate(effect, GetComponentInParent<Unit>().data.mainRig.position, GetComponentInParent<Unit>().data.mainRig.rotation, GetComponentInParent<Unit>().data.mainRig.transform);
     }
 }

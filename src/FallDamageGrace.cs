@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Landfall.TABS;
 
-public class u5453sadasaSSD : MonoBehaviour
+public class FallDamageGrace : MonoBehaviour
 {
     public float second;
     private void Start()

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class XCVXCBDF : UnitEffectBase
+public class ZombieInfection : UnitEffectBase
 {
 	private static readonly List<GameObject> blacklist;
 
@@ -30,11 +30,11 @@ public class XCVXCBDF : UnitEffectBase
 
 	private float maxLerpTime = 30f;
 
-	public static XCVXCBDF ConvenientInstance(float infectionPower = 3e+28f)
+	public static ZombieInfection ConvenientInstance(float infectionPower = 3e+28f)
 	{
 		GameObject gameObject = new GameObject();
 		gameObject.hideFlags = HideFlags.HideAndDontSave;
-		return gameObject.AddComponent<XCVXCBDF>();
+		return gameObject.AddComponent<ZombieInfection>();
 	}
 
 	public override void DoEffect()
@@ -62,7 +62,7 @@ public class XCVXCBDF : UnitEffectBase
 				bool flag3 = !(unit.unitBlueprint.UnitBase == null);
 				if (flag3)
 				{
-					bool flag4 = !XCVXCBDF.blacklist.Contains(unit.unitBlueprint.UnitBase);
+					bool flag4 = !ZombieInfection.blacklist.Contains(unit.unitBlueprint.UnitBase);
 					if (flag4)
 					{
 						// Set before starting the coroutine so that later frames, while the unit
@@ -116,7 +116,7 @@ public class XCVXCBDF : UnitEffectBase
             gameObject.GetComponent<MeleeWeapon>().canDealDamageOutSideOfSwing = true;
             gameObject.GetComponentInChildren<Holdable>().ignoreDissarm = false;
             // The grab weapon applies this effect on hit, so units it strikes can convert in turn.
-            gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = XCVXCBDF.ConvenientInstance(25f).GetComponent<UnitEffectBase>();
+            gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = ZombieInfection.ConvenientInstance(25f).GetComponent<UnitEffectBase>();
             gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = ((GameObject)SLMALoader.SDic["effects"]["E_PotionEffect"]).GetComponent<UnitEffectBase>();
             gameObject.GetComponent<CollisionWeapon>().ignoreTeamMates = true;
             gameObject.GetComponent<CollisionWeapon>().damage = 20f;
@@ -171,7 +171,7 @@ public class XCVXCBDF : UnitEffectBase
             // the corpse's pose and motion. Only the first spawned object is used.
             GameObject gameObject = UNIT_ANCIENT_MINOTAUR.Spawn(unit.data.mainRig.position + Vector3.up * 1000f, this.unit.data.mainRig.rotation, this.OppositeTeam(this.unit.Team), 1f, null)[0];
             Unit UNIT_ANCIENT_MINOTAUR2 = gameObject.GetComponent<Unit>();
-            gameObject.AddComponent<ASDWQ>();
+            gameObject.AddComponent<DeadEyes>();
             foreach (SkinnedMeshRenderer r in gameObject.GetComponentsInChildren<SkinnedMeshRenderer>())
             {
                 foreach (SkinnedMeshRenderer r2 in unit.unitBlueprint.UnitBase.GetComponentsInChildren<SkinnedMeshRenderer>())
@@ -241,15 +241,15 @@ public class XCVXCBDF : UnitEffectBase
     /// Built when the type is first used, so the loader dictionary must already hold the "Stiffy"
     /// base by then.
     /// </summary>
-    static XCVXCBDF()
+    static ZombieInfection()
     {
-        XCVXCBDF.blacklist = new List<GameObject>
+        ZombieInfection.blacklist = new List<GameObject>
         {
             ((GameObject)SLMALoader.SDic["bases"]["Stiffy"])
         };
     }
 
-	public XCVXCBDF()
+	public ZombieInfection()
 	{
 		this.infectionRate = 0.5f;
 		this.tuplist = new List<Tuple<Material, Color>>();

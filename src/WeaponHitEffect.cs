@@ -9,13 +9,13 @@ using UnityEngine;
 /// Gives every weapon of the parent unit the hit effect unitEffect: melee weapons get a component,
 /// and ranged weapons are switched to a pooled projectile copy that carries the effect.
 /// </summary>
-public class ASKAFMVs : MonoBehaviour
+public class WeaponHitEffect : MonoBehaviour
 {
     public UnitEffectBase unitEffect;
 
     public void Start()
     {
-        var w =GetComponentInParent<Unit>().gameObject.GetComponentsInChildren<SAOKPf>().Length;
+        var w =GetComponentInParent<Unit>().gameObject.GetComponentsInChildren<ZombieAttack>().Length;
         foreach (var VARIABLE in GetComponentInParent<Unit>().gameObject.GetComponentsInChildren<Weapon>())
         {
             if (VARIABLE is MeleeWeapon)

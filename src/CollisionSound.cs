@@ -8,7 +8,7 @@ using static Landfall.TABS.SpawnedUnits;
 using static LandfallContent.ContentExpansionMatches;
 using TFBGames;
 
-public class ASKOXV : MonoBehaviour
+public class CollisionSound : MonoBehaviour
 {
 	private void Awake()
 	{

@@ -2,7 +2,7 @@
 /// Ability that every CD seconds puts a ghost scream effect on the first living enemy within 8
 /// units, with damage zeroed, colour cleared and the dodge force halved.
 /// </summary>
-public class XACOwd : Move
+public class GhostScream : Move
 {
   public Landfall.TABS.Unit unit;
   private float timer;

@@ -8,7 +8,7 @@ using static Landfall.TABS.AI.Components.AIBuilding;
 using static Landfall.TABS.AI.Components.AIBuildingUnit;
 using static Landfall.TABS.SpawnedUnits;
 
-public class LMJSNAC : MonoBehaviour
+public class DeathTwitch : MonoBehaviour
 {
     public UnityEngine.Rigidbody[] rigidbodies;
     private void Awake()

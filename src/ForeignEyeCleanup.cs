@@ -18,7 +18,7 @@ using TFBGames;
 /// Removes eye objects under the two eye holders that were not created by this unit's own
 /// EyeSpawner.
 /// </summary>
-public class KLKOPsaad : MonoBehaviour
+public class ForeignEyeCleanup : MonoBehaviour
 {
 	public void Start()
 	{

@@ -7,7 +7,7 @@ using UnityEngine;
 /// target; also makes sure the unit carries one SpawnCore that triggers this object's DodgeMove on
 /// the same period.
 /// </summary>
-public class SPKXKCASA : MonoBehaviour
+public class Summoner : MonoBehaviour
 {
     public GameObject objecttospawn;
     public float distance;
@@ -20,7 +20,7 @@ public class SPKXKCASA : MonoBehaviour
     public Unit unit;
 
     /// <summary>
-    /// Added to the unit root so the dodge timer runs once per unit, however many SPKXKCASA
+    /// Added to the unit root so the dodge timer runs once per unit, however many Summoner
     /// children the unit has.
     /// </summary>
     public class SpawnCore : MonoBehaviour
@@ -63,7 +63,7 @@ public class SPKXKCASA : MonoBehaviour
         // Both lookups need a Unit above this object; without one, Start throws.
         team = GetComponentInParent<Unit>().data.team;
         unit = GetComponentInParent<Unit>();
-        // Only the first SPKXKCASA on a unit creates the core, so its CD and its game object drive
+        // Only the first Summoner on a unit creates the core, so its CD and its game object drive
         // the dodge for all of them.
         if (!unit.gameObject.GetComponent<SpawnCore>())
         {
@@ -104,12 +104,12 @@ public class SPKXKCASA : MonoBehaviour
                         unit.data.mainRig.transform.position.z + Random.Range(-distance, distance)),
                     unit.transform.rotation, unit.transform);
             spawned.GetComponentInChildren<UnitSpawner>().team = unit.data.team;
-            // Each unit the spawner produces gets a u5453sadasaSSD with second set to 5 before Go
+            // Each unit the spawner produces gets a FallDamageGrace with second set to 5 before Go
             // is called, so second must be set first.
             spawned.GetComponentInChildren<UnitSpawner>().spawnUnitAction = delegate(GameObject gameObjec)
             {
-                gameObjec.AddComponent<u5453sadasaSSD>().second = 5f;
-                gameObjec.GetComponent<u5453sadasaSSD>().Go();
+                gameObjec.AddComponent<FallDamageGrace>().second = 5f;
+                gameObjec.GetComponent<FallDamageGrace>().Go();
             };
         }
         yield break;
