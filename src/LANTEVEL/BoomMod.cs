@@ -567,11 +567,11 @@ namespace LANTEVEL
             ServiceLocator.GetService<CustomContentLoaderModIO>().QuickRefresh(WorkshopContentType.UnitPreset, null);
             
 
-            // This hidden GameObject only carries SceneHooks. HideAndDontShow keeps it out of the
+            // This hidden GameObject only carries SceneHooks. HideAndDontSave keeps it out of the
             // hierarchy view.
             GameObject tet = new GameObject();
             tet.name = "爆炸";
-            tet.hideFlags = HideFlags.HideAndDontShow;
+            tet.hideFlags = HideFlags.HideAndDontSave;
             tet.AddComponent<SceneHooks>();
             // This second template is named "PerMove" without the dash, so it does not clash with
             // the "PerMove-" template made in Load.

@@ -71,7 +71,7 @@ public class StartTests
         Assert.Equal(new[] { "Ancient Hits", "Minotaur", "Boom Hits" }, Host.Sound.soundBank.Categories.Select(c => c.CategoryName));
         Assert.Contains(WorkshopContentType.UnitPreset, Host.ModIO.refreshed);
         GameObject holder = Resources.FindObjectsOfTypeAll<SceneHooks>().Single().gameObject;
-        Assert.Equal(("爆炸", HideFlags.HideAndDontShow), (holder.name, holder.hideFlags));
+        Assert.Equal(("爆炸", HideFlags.HideAndDontSave), (holder.name, holder.hideFlags));
         Assert.Same(Bundle.LoadAsset<GameObject>("觉醒特效"), Bundle.LoadAsset<GameObject>("兵种觉醒").GetComponent<AwakeningEffect>().effect);
     }
 
