@@ -23,9 +23,9 @@ public class ForeignEyeCleanup : MonoBehaviour
 	public void Start()
 	{
 		Debug.Log("Yes Yes");
-		StartCoroutine("DE");
+		StartCoroutine("RemoveForeignEyes");
 	}
-	IEnumerator DE() {
+	IEnumerator RemoveForeignEyes() {
 		// Waits until either holder has more than one child, so this only acts once extra eyes
 		// have been added; the wait never ends if neither holder reaches two children.
 		yield return new WaitUntil(() => transform.GetChild(0).GetChild(0).GetChild(0).childCount > 1 || transform.GetChild(0).GetChild(0).GetChild(1).childCount > 1);

@@ -15,7 +15,6 @@ public class WeaponHitEffect : MonoBehaviour
 
     public void Start()
     {
-        var w =GetComponentInParent<Unit>().gameObject.GetComponentsInChildren<ZombieAttack>().Length;
         foreach (var VARIABLE in GetComponentInParent<Unit>().gameObject.GetComponentsInChildren<Weapon>())
         {
             if (VARIABLE is MeleeWeapon)

@@ -25,7 +25,7 @@ public class ZombieAttack : MonoBehaviour
         Weapon[] weapons = unit.gameObject.GetComponentsInChildren<Weapon>();
         foreach (Weapon weapon in weapons)
         {
-            if ((object)weapon is MeleeWeapon)
+            if (weapon is MeleeWeapon)
             {
                 weapon.gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = obj4;
 
@@ -34,15 +34,15 @@ public class ZombieAttack : MonoBehaviour
                 weapon.gameObject.AddComponent<MeleeWeaponAddEffect>().EffectPrefab = ((GameObject)SLMALoader.SDic["effects"]["E_PotionEffect"]).GetComponent<UnitEffectBase>();
 
             }
-            if ((object)weapon is RangeWeapon)
+            if (weapon is RangeWeapon)
             {
                 // Projectiles are cached in the pool by weapon name plus "-zo", so weapons sharing
                 // a name share one modified projectile, and the effects are added only when the
                 // entry is first created.
-                if (!SLMA.UPool.MyPool.GetObject(((UnityEngine.Object)weapon).name + "-zo"))
+                if (!SLMA.UPool.MyPool.GetObject(weapon.name + "-zo"))
                 {
 
-                    GameObject gameObject = SLMA.UPool.MyPool.AddObject(((UnityEngine.Object)weapon).name + "-zo", weapon.gameObject.GetComponentInChildren<RangeWeapon>().ObjectToSpawn, true, HideFlags.DontSave, null, 0, false);
+                    GameObject gameObject = SLMA.UPool.MyPool.AddObject(weapon.name + "-zo", weapon.gameObject.GetComponentInChildren<RangeWeapon>().ObjectToSpawn, true, HideFlags.DontSave, null, 0, false);
                     gameObject.AddComponent<ProjectileHitAddEffect>().EffectPrefab = obj4;
                     gameObject.AddComponent<ProjectileHitAddEffect>().EffectPrefab = ((GameObject)SLMALoader.SDic["effects"]["E_PotionEffect"]).GetComponent<UnitEffectBase>();
 
@@ -50,7 +50,7 @@ public class ZombieAttack : MonoBehaviour
                 }
                 else
                 {
-                    GameObject s = SLMA.UPool.MyPool.GetObject(((UnityEngine.Object)weapon).name + "-zo");
+                    GameObject s = SLMA.UPool.MyPool.GetObject(weapon.name + "-zo");
                     weapon.gameObject.GetComponentInChildren<RangeWeapon>().ObjectToSpawn = s;
                 }
             }

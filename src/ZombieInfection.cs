@@ -52,18 +52,13 @@ public class ZombieInfection : UnitEffectBase
 		this.unit = base.transform.GetComponentInParent<Unit>();
 		// The unit is looked up again every frame; nothing happens while no Unit is found in the
 		// parents.
-		bool flag = !(this.unit == null);
-		if (flag)
+		if (!(this.unit == null))
 		{
-			bool flag2 = this.unit.data.Dead && !isLerping;
-			if (flag2)
+			if (this.unit.data.Dead && !isLerping)
 			{
-				Unit unit = this.unit;
-				bool flag3 = !(unit.unitBlueprint.UnitBase == null);
-				if (flag3)
+				if (!(unit.unitBlueprint.UnitBase == null))
 				{
-					bool flag4 = !ZombieInfection.blacklist.Contains(unit.unitBlueprint.UnitBase);
-					if (flag4)
+					if (!ZombieInfection.blacklist.Contains(unit.unitBlueprint.UnitBase))
 					{
 						// Set before starting the coroutine so that later frames, while the unit
 						// stays dead, do not start a second conversion.
@@ -85,8 +80,7 @@ public class ZombieInfection : UnitEffectBase
 		try
 		{
 			UnitSounds componentInChildren = unit.GetComponentInChildren<UnitSounds>();
-			bool flag = componentInChildren != null;
-			if (flag)
+			if (componentInChildren != null)
 			{
 				if (death)
 				{
@@ -107,11 +101,10 @@ public class ZombieInfection : UnitEffectBase
 	{
 		// Pool entry "2" is configured only the first time it is missing; later instances reuse
 		// it.
-		bool flag = !SLMA.UPool.MyPool.GetObject("2");
-		if (flag)
+		if (!SLMA.UPool.MyPool.GetObject("2"))
 		{
 			GameObject gameObject = SLMA.UPool.MyPool.AddObject("2", (GameObject)SLMALoader.SDic["weapons"]["MinoTaurGrab"], true, HideFlags.DontSave, null, 5343220, false);
-			(gameObject.GetComponent<MeleeWeapon>() as Weapon).internalCooldown = 1f;
+			gameObject.GetComponent<MeleeWeapon>().internalCooldown = 1f;
             gameObject.GetComponent<MeleeWeapon>().curveForce *= 0.8f;
             gameObject.GetComponent<MeleeWeapon>().canDealDamageOutSideOfSwing = true;
             gameObject.GetComponentInChildren<Holdable>().ignoreDissarm = false;
@@ -229,8 +222,7 @@ public class ZombieInfection : UnitEffectBase
 	public Team OppositeTeam(Team originalTeam)
 	{
 		Team i = Team.Blue;
-		bool flag = originalTeam == Team.Blue;
-		if (flag)
+		if (originalTeam == Team.Blue)
 		{
 			i = Team.Red;
 		}

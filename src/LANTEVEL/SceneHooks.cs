@@ -45,14 +45,13 @@ namespace LANTEVEL
                 // The coroutine is started before the bases are added, but its body waits for the
                 // weapon cells, so it cannot run ahead of the editor UI.
                 base.StartCoroutine(Set());
-                List<GameObject> roots = Enumerable.ToList<GameObject>((IEnumerable<GameObject>)scene.GetRootGameObjects());
-                Predicate<GameObject> predicate = x => (bool)x.GetComponent<UnitEditorManager>();
+                List<GameObject> roots = Enumerable.ToList<GameObject>(scene.GetRootGameObjects());
 
                 // Find returns null when no root object holds a UnitEditorManager, and
                 // GetComponent on that would throw, so this block assumes the manager is a root
                 // object of this scene.
-                UnitEditorManager editor = roots.Find(predicate).GetComponent<UnitEditorManager>();
-                List<UnitEditorManager.UnitBaseWrapper> unitBases = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>((IEnumerable<UnitEditorManager.UnitBaseWrapper>)editor.UnitBases);
+                UnitEditorManager editor = roots.Find(x => x.GetComponent<UnitEditorManager>()).GetComponent<UnitEditorManager>();
+                List<UnitEditorManager.UnitBaseWrapper> unitBases = Enumerable.ToList<UnitEditorManager.UnitBaseWrapper>(editor.UnitBases);
                 foreach (Unit unit in ModAssets.CustomBases.bases)
                 {
                     // Each custom base is cloned from the CustomWobbler blueprint and named after
@@ -173,14 +172,12 @@ namespace LANTEVEL
         // Start is called before the first frame update
         void Start()
         {
-            var unit = gameObject.GetComponentInParent<Unit>();
-
             // Only MoveCollisionWeapons under this object are scaled, not the whole unit, and each
             // Start multiplies the damage again.
             var meleeList = gameObject.GetComponentsInChildren<MoveCollisionWeapon>();
             for (int i = 0; i < meleeList.Length; i++)
             {
-                ((CollisionWeapon)(object)SLMA.s.GetField<MoveCollisionWeapon>(meleeList[i], "newWeapon")).damage *= gameObject.GetComponentInParent<Unit>().unitBlueprint.damageMultiplier;
+                ((CollisionWeapon)SLMA.s.GetField<MoveCollisionWeapon>(meleeList[i], "newWeapon")).damage *= gameObject.GetComponentInParent<Unit>().unitBlueprint.damageMultiplier;
 
             }
         }
