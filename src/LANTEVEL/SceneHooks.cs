@@ -44,7 +44,7 @@ namespace LANTEVEL
                 }
                 // The coroutine is started before the bases are added, but its body waits for the
                 // weapon cells, so it cannot run ahead of the editor UI.
-                base.StartCoroutine(Set());
+                base.StartCoroutine(LockSecretCells());
                 List<GameObject> roots = Enumerable.ToList<GameObject>(scene.GetRootGameObjects());
 
                 // Find returns null when no root object holds a UnitEditorManager, and
@@ -86,7 +86,7 @@ namespace LANTEVEL
         }
 
 
-        public IEnumerator Set()
+        public IEnumerator LockSecretCells()
         {
             // The cells are created after the scene loads, so this waits until more than one cell
             // exists before searching for them.
@@ -111,22 +111,21 @@ namespace LANTEVEL
             /// </summary>
             public void Update()
             {
-                GameObject game = gameObject;
-                if (texts.Contains(game.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
+                if (texts.Contains(gameObject.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
                 {
-                    if (!ServiceLocator.GetService<ISaveLoaderService>().HasUnlockedSecret(game.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
+                    if (!ServiceLocator.GetService<ISaveLoaderService>().HasUnlockedSecret(gameObject.GetComponentInChildren<UnitEditorWeaponCell>().Item.Entity.UnlockKey))
                     {
 
                         //hard code
                         //first we should change the icon
-                        game.GetComponentInChildren<UnitEditorWeaponCell>().weaponTypeIcon.sprite = (Sprite)SLMALoader.SDic["sprites"]["Secret_Icon1"];
+                        gameObject.GetComponentInChildren<UnitEditorWeaponCell>().weaponTypeIcon.sprite = (Sprite)SLMALoader.SDic["sprites"]["Secret_Icon1"];
                         //then we should tell our program it is a secret so the first time you could not just buy it;
 
-                        game.GetComponentInChildren<Button>().enabled = false;
+                        gameObject.GetComponentInChildren<Button>().enabled = false;
                         // The button, the jiggle animation and the cell itself are all disabled,
                         // so a locked weapon can neither be clicked nor react to hover.
-                        game.GetComponentInChildren<ScaleJiggleAnimation>().enabled = false;
-                        game.GetComponentInChildren<UnitEditorWeaponCell>().enabled = false;
+                        gameObject.GetComponentInChildren<ScaleJiggleAnimation>().enabled = false;
+                        gameObject.GetComponentInChildren<UnitEditorWeaponCell>().enabled = false;
                     }
                 }
             }
