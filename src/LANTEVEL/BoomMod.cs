@@ -578,7 +578,7 @@ namespace LANTEVEL
             GameObject template = CreateMoveTemplate("PerMove", 0);
             GameObject 增加嘲讽值 = SLMA.UPool.MyPool.AddObject("增加嘲讽值", template, true, HideFlags.DontSave, null, 89561561, true);
             增加嘲讽值.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
-            // The two taunt abilities share Taunt. A positive mul raises the value and a negative
+            // The two taunt abilities share the Taunt component. A positive mul raises the value and a negative
             // one lowers it by the same size, 0.4.
             增加嘲讽值.AddComponent<Taunt>().mul = .4f;
             GameObject 减少嘲讽值 = SLMA.UPool.MyPool.AddObject("减少嘲讽值", template, true, HideFlags.DontSave, null, 89561562, true);
@@ -625,7 +625,7 @@ namespace LANTEVEL
             鳞甲.GetComponentInChildren<SpecialAbility>().tags = new List<CharacterItem.Tag>() { new CharacterItem.Tag() { tagType = CharacterItem.TagType.Unknown, value = "爆炸" } };
 
 
-            // This modifies the bundle asset itself. The AwakeningEffect component's gameObject field is
+            // This modifies the bundle asset itself. The AwakeningEffect component's effect field is
             // pointed at the "觉醒特效" effect.
             ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("兵种觉醒").AddComponent<AwakeningEffect>().effect= ModAssets.GetAssetBundle("base").LoadAsset<GameObject>("觉醒特效");
         }
